@@ -1,0 +1,32 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+
+public class LiveOpConverter : JsonCreationConverter<LiveOp>
+{
+    /// <summary>
+    /// The start time is marked UTC after deserializing so comparisons with UtcNow hold. A
+    /// cumulative type other than None takes priority over the plain type.
+    /// </summary>
+    protected override LiveOp Create(Type objectType, JObject jObject)
+    {
+        LiveOp.Model model = JObjectExtension.ToObject<LiveOp.Model>(jObject, "model", null);
+        LiveOp.Types liveOpType = JObjectExtension.ToObject<LiveOp.Types>(jObject, "type", null);
+        // This read supplies None for events that have no cumulative type.
+        LiveOpCumulative.Types cumulativeType = JObjectExtension.ToObject<LiveOpCumulative.Types>(jObject, "cumulativeType", null);
+        model.startAt = System.DateTime.SpecifyKind(model.startAt, System.DateTimeKind.Utc);
+
+        if (cumulativeType == LiveOpCumulative.Types.None)
+            return LiveOpFactory.Create(liveOpType, model);
+        else
+            return LiveOpFactory.Create(cumulativeType, model);
+    }
+}
+
+public class LiveOpTypesConverter : ToStringConverter<LiveOp.Types>
+{
+}
+
+public class LiveOpCumulativeTypesConverter : ToStringConverter<LiveOpCumulative.Types>
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Has no fields, so every relic carries no data.
+/// </summary>
+public class Relic
+{
+	public Relic () {}
+}
