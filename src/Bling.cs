@@ -17,6 +17,7 @@ public class Bling: CatalogItem<Bling>
 		Yellow,
 		Red,
 		Cyan,
+		White = None,
 
 	}
 

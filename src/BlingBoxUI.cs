@@ -2,7 +2,6 @@ using UnityEngine;
 using DG.Tweening;
 using System;
 using UnityEngine.UI;
-using Kit;
 
 /// <summary>
 /// Menu slot for one box. It shows the countdown, the banners and the looping wiggle and bounce

@@ -181,7 +181,7 @@ public static class ColorDataConst {
 	/// than the palette White, which is 237/255 grey. Any other Bling type missing from blingData
 	/// throws.
 	/// </summary>
-	public static Color ColorForType(Bling.ColorType colorType) {
+	public static Color ColorForType(this Bling.ColorType colorType) {
 		if (colorType == Bling.ColorType.White) {
 			return new Color (1f, 1f, 1f);
 		}

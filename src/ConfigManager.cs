@@ -16,7 +16,7 @@ public class ConfigManager : Singleton<ConfigManager> {
     public static System.Action onConfigLoaded = () => { };
     public static System.Action onLiveOpsLoaded = () => { };
 
-    string jsonLocation { get { return "https://s3.bririvex.com/config/hexario/"; } }
+    string jsonLocation { get { return System.Environment.GetEnvironmentVariable("CONFIG_JSON_LOCATION") ?? "https://s3.bririvex.com/config/hexario/"; } }
     string configFile {
         get {
             string file = jsonLocation + "hexario-config-google.json";

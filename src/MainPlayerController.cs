@@ -5,7 +5,6 @@ using InControl;
 using DG.Tweening;
 using System.Linq;
 using System;
-using UnityEngine.SocialPlatforms;
 
 public class MainPlayerController : PlayerController {
 	public Action<MainPlayerController> onBlocksCaptured = delegate(MainPlayerController a) {};

@@ -237,7 +237,7 @@ public static class MissionFactory {
     /// <summary>
     /// Throws KeyNotFoundException for an id that is not in the ladder; it never returns null.
     /// </summary>
-    public static MissionSet GetMissionSet(MissionSetId missionSetId) {
+    public static MissionSet GetMissionSet(this MissionSetId missionSetId) {
         return missionSetData[missionSetId];
     }
     /// <summary>
@@ -253,7 +253,7 @@ public static class MissionFactory {
     /// resolves the class name "MissionTypeKills". Renaming either the enum member or the class
     /// breaks this match.
     /// </summary>
-    public static MissionType GetMissionType(MissionType.Types type) {
+    public static MissionType GetMissionType(this MissionType.Types type) {
         // Type.GetType with a bare name only searches the calling assembly and the core library,
         // so the MissionType subclasses must live in the same assembly as this class.
         Type missionType = Type.GetType("MissionType" + type);

@@ -7,7 +7,6 @@ using DG.Tweening;
 using DG.Tweening.Core;
 using PaperPlaneTools;
 using I2.Loc;
-using GoogleMobileAds.Api;
 
 public class MissionUIController : MonoBehaviour {
 // INSPECTOR

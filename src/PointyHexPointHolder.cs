@@ -1,5 +1,3 @@
-using Gamelogic.Extensions;
-using Gamelogic.Extensions.Algorithms;
 using System;
 using Gamelogic.Grids;
 using UnityEngine;

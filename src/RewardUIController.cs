@@ -181,7 +181,7 @@ public class RewardUIController : MonoBehaviour
 		// currentAnimBox stays null.
 		InstantiateBox ();
 		
-		if (currentBox.state == BlingBox.States.Locked)
+		if (currentBox.state == BlingBox.States.Ready)
         {
             // When a box cannot be unlocked for free, the delivery panel is reused. The timer and
             // video are hidden, so only the gem purchase is offered.

@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The console host: does Unity's part. Builds the scene, runs the frames, and turns the lines
+/// typed (or piped) on standard input into the player's taps, keys and waits.
+/// </summary>
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		if (!MainScene.Build(args.Length > 0 ? args[0] : null)) {
+			Console.WriteLine("Unknown scene " + args[0] + ". Scenes: BlingBoxTest, BoxAnimationTest, GachaRoot.");
+			return;
+		}
+		EngineLoop.Run(0.5f);
+		string line;
+		while (!Application.quitRequested && (line = Console.ReadLine()) != null && Commands.Run(line)) { }
+	}
+}

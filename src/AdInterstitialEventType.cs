@@ -1,0 +1,6 @@
+public enum AdInterstitialEventType
+{
+	Default,
+	GameOver,
+	Chatbot,
+}

@@ -1,0 +1,14 @@
+public enum AdVideoEventType
+{
+	Default,
+	StartBigger,
+	DailyTime,
+	DailyDouble,
+	EndDouble,
+	MissionDouble,
+	EndContinue,
+	BoxExpedite,
+	BoxReopen,
+	MissionExpedite,
+	FreeGems,
+}

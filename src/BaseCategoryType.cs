@@ -1,0 +1,5 @@
+public enum BaseCategoryType
+{
+	Default,
+	Patterns,
+}

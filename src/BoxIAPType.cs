@@ -1,0 +1,6 @@
+public enum BoxIAPType
+{
+	Box1,
+	Box2,
+	Box3,
+}

@@ -1,0 +1,4 @@
+// skeleton: finished by the Missions work
+public class MissionTypeTotalScore : MissionType
+{
+}

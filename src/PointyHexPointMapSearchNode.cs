@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using System.Linq;
+using Gamelogic.Grids;
+using UnityEngine;
+
+/// <summary>
+/// Search node for routes through the homebase: it steps to any neighbouring cell of the base.
+/// </summary>
+public class PointyHexPointMapSearchNode : SearchNode<PointyHexPointMapSearchNode>
+{
+	public readonly PointyHexPoint point;
+	readonly PointyHexPointMapSearchNodeController controller;
+
+	public PointyHexPointMapSearchNode(PointyHexPoint point, PointyHexPointMapSearchNodeController controller)
+	{
+		this.point = point;
+		this.controller = controller;
+	}
+
+	/// <summary>
+	/// Centre of the cell in the pointy-hex axial layout, with neighbouring centres one unit apart.
+	/// </summary>
+	public override Vector2 coordinate
+	{
+		get { return new Vector2(point.X + point.Y * 0.5f, point.Y * 0.8660254f); }
+	}
+
+	public override IEnumerable<PointyHexPointMapSearchNode> neighbors
+	{
+		get { return point.GetNeighbors().Where(controller.IsBase).Select(controller.CreateNode); }
+	}
+}

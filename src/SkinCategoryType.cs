@@ -1,0 +1,11 @@
+public enum SkinCategoryType
+{
+	Default,
+	Emoji,
+	Animals,
+	Symbols,
+	Sports,
+	Satire,
+	Memes,
+	Flags,
+}
