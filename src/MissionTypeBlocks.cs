@@ -1,4 +1,14 @@
-// skeleton: finished by the Missions work
+using System;
+
 public class MissionTypeBlocks : MissionType
 {
+	protected override ref Action<MainPlayerController> PlayerEvent(MainPlayerController player)
+	{
+		return ref player.onHomebaseIncrease;
+	}
+
+	public override bool OnEventCheck(int variance, MainPlayerController player)
+	{
+		return player.blocks >= variance;
+	}
 }

@@ -1,4 +1,14 @@
-// skeleton: finished by the Missions work
+using System;
+
 public class MissionTypeKillsOutside : MissionType
 {
+	protected override ref Action<MainPlayerController> PlayerEvent(MainPlayerController player)
+	{
+		return ref player.onKillsOutsideUpdate;
+	}
+
+	public override bool OnEventCheck(int variance, MainPlayerController player)
+	{
+		return player.killsOutside >= variance;
+	}
 }

@@ -1,4 +1,14 @@
-// skeleton: finished by the Missions work
+using System;
+
 public class MissionTypeKillsOutsideTotal : MissionType
 {
+	protected override ref Action<MainPlayerController> PlayerEvent(MainPlayerController player)
+	{
+		return ref player.onKillsOutsideUpdate;
+	}
+
+	protected override Action<MainPlayerController> Handler(Mission mission)
+	{
+		return CountingHandler(mission);
+	}
 }

@@ -149,6 +149,7 @@ public class MissionUIController : MonoBehaviour {
 
 	public void ClaimMissionReward() {
 		int reward = MissionFactory.Claim();
+		MissionFactory.UpdateMissionSet();
 		// The reported balance adds the reward because the deposit only happens on the next line.
 		AnalyticsEvent.CurrencyAcquired("gems", AcquisitionType.Soft, AcquisitionSource.Earned, (float)reward, (float)(Singleton<GameManager>.Instance.model.gems + reward), (string)null, (string)null, 1, (System.Collections.Generic.IDictionary<string, object>)null);
 		Singleton<GameManager>.Instance.DepositGems(reward, 0f, "missionset", false);

@@ -1,6 +1,9 @@
-// skeleton: finished by the Missions work
+using System;
+
 /// <summary>
-/// Saved progress of one mission, stored under its own key (Mission.userModelKey).
+/// Saved progress of one mission, stored under its own key (Mission.userModelKey). A set keeps
+/// its own record of the same kind (MissionSet.userModelKey) for claimed, the end of its wait and
+/// whether its missions were told it is ready.
 /// </summary>
 public class MissionUserModel : Model<MissionUserModel>
 {
@@ -9,4 +12,8 @@ public class MissionUserModel : Model<MissionUserModel>
 	public bool completed;
 	public int startingIntValue;
 	public double startingFloatValue;
+
+	public bool claimed;
+	public DateTime? readyAt;
+	public bool didNotifyReady;
 }

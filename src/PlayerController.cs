@@ -35,6 +35,9 @@ public abstract class PlayerController : MonoBehaviour
 	public int blocks;
 	public float percentage;
 	public int kills;
+	public int killsOutside;
+	public int killsInside;
+	public float timeOutside;
 	public int leaderboardPlace;
 	public int coinsAcquired;
 	public int powerupsAcquired;
