@@ -127,11 +127,11 @@ public class MissionSet
 	}
 
 	/// <summary>
-	/// Returns the reward once and starts the next set's wait.
+	/// Returns the reward once, for finishing the three missions, and starts the next set's wait.
 	/// </summary>
 	public int Claim()
 	{
-		if (claimed)
+		if (claimed || !completed)
 			return 0;
 		userModel.claimed = true;
 		Save();

@@ -59,6 +59,7 @@ public class MissionsTests
 		Commands.Run("click MissionUIController.ClaimMissionReward");
 		Assert.Equal(first.reward, user.gems);
 		Assert.Equal(0, first.Claim());
+		Assert.Equal(0, MissionFactory.NextMissionSet(first).Claim());
 		MissionSet next = MissionFactory.missionSet;
 		Assert.Equal(MissionSetId.Set0002, next.setId);
 		Assert.True(next.isWaiting);
