@@ -55,6 +55,18 @@ public class NewsController : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// News on screen counts as read: the latest post date is saved, and the rebuild turns the
+	/// indicators off.
+	/// </summary>
+	void Update() {
+		if (articleRoot.activeInHierarchy && Singleton<ConfigManager>.Instance.HasMoreNews()) {
+			Singleton<GameManager>.Instance.model.lastNewsRead = Singleton<ConfigManager>.Instance.GetLatestNewsDate();
+			Singleton<GameManager>.Instance.Save();
+			LoadNews();
+		}
+	}
+
+	/// <summary>
 	/// Rebuilds the list when a fresh config arrives.
 	/// </summary>
 	private void OnConfigLoaded() {
