@@ -89,6 +89,9 @@ public class ShopUIController : MonoBehaviour
         ShopManager.onShopInit += OnShopInit;
         ConfigManager.onConfigLoaded += UpdateUI;
         GameManager.onUpdateUI += UpdateUI;
+        // A shop shown after the store got ready has missed onShopInit.
+        if (ShopManager.Instance.isInitialized)
+            OnShopInit();
     }
     void OnDisable()
     {
