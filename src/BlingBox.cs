@@ -185,12 +185,14 @@ public class BlingBox
 			return false;
 		}
 
+		// The price is taken before the box opens, since an opened box has no time left to pay for.
+		int gems = gemsToOpen;
 		if (!FSM.CurrentState.OpenWithGems ()) {
 			CustomDebug.LogError("incorrect state when OpenWithGems: " + this);
 			return false;
 		}
 
-		GameManager.Instance.SpendGems (gemsToOpen, "openblingbox", "default");
+		GameManager.Instance.SpendGems (gems, "openblingbox", "default");
 		return true;
 	}
 

@@ -33,6 +33,7 @@ public static class InventoryController
 	public static void Clear()
 	{
 		model.Delete();
+		_model = null;
 	}
 
     public static bool Contains(Bling bling) {

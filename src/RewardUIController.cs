@@ -605,6 +605,12 @@ public class RewardUIController : MonoBehaviour
 		GameManager.onBBDeliveryPanel += OnDeliveryPanelHandler;
 		GameManager.onBBOpenStartPanel += OnOpenStartPanelHandler;
 		GameManager.onBBOpenAcceptPanel += OnOpenAcceptPanelHandler;
+		GameManager.onUpdateUI += UpdateUI;
+
+		// The checkmarks and slots are drawn whenever the menu that holds them shows; the
+		// checkmarks first, since a third one may fill a slot.
+		UpdateCheckmarks();
+		UpdateUI();
     }
 
 	void OnDisable()
@@ -617,5 +623,6 @@ public class RewardUIController : MonoBehaviour
 		GameManager.onBBDeliveryPanel -= OnDeliveryPanelHandler;
 		GameManager.onBBOpenStartPanel -= OnOpenStartPanelHandler;
 		GameManager.onBBOpenAcceptPanel -= OnOpenAcceptPanelHandler;
+		GameManager.onUpdateUI -= UpdateUI;
     }
 }
