@@ -77,7 +77,7 @@ public class MissionsTests
 	}
 
 	[Fact]
-	public void ARoundTypeCompletesFromItsPlayerEventAndStaysCompleted()
+	public void RoundTypesCompleteFromTheirPlayerEventsStayCompletedAndPopDown()
 	{
 		MainScene.Build();
 		MissionSet set = MissionFactory.missionSet;
@@ -111,6 +111,16 @@ public class MissionsTests
 		Assert.Equal(kills.description, popdown.missionDescription.text);
 		EngineLoop.Run(2f);
 		Assert.False(popdown.missionPopdown.gameObject.activeSelf);
+
+		// The other two goals finish the set: its popdown follows the last goal's.
+		player.blocks = 50;
+		player.onHomebaseIncrease(player);
+		player.timeOutside = 5f;
+		player.onOutsideUpdate(player);
+		Assert.True(set.completed);
+		EngineLoop.Run(2f);
+		Assert.True(popdown.missionSetPopdown.gameObject.activeSelf);
+		Assert.Equal("Mission set complete! Claim your 5 gems.", popdown.missionSetDescription.text);
 	}
 
 	[Fact]
