@@ -142,9 +142,15 @@ public static class Commands
 					(image.fillAmount < 1f ? " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "") + "]";
 			else if (c is Animator animator)
 				line += " <Animator " + animator.currentState + ">";
+			else if (c is Rigidbody2D body)
+				line += " <Rigidbody2D at " + (Vector2)t.position + " velocity " + body.velocity + ">";
+			else if (c is CircleCollider2D circle)
+				line += " <CircleCollider2D radius " + circle.radius.ToString("0.0#", CultureInfo.InvariantCulture) + ">";
 			else if (!(c is Transform))
 				line += " <" + c.GetType().Name + ">";
 		}
+		if (!t.localScale.Equals(Vector3.one)) line += " scale " + t.localScale;
+		if (!t.eulerAngles.Equals(Vector3.zero)) line += " rotation " + t.eulerAngles;
 		Console.WriteLine(line);
 		foreach (Transform child in t)
 			if (child.gameObject.activeSelf) Show(child, depth + 1);

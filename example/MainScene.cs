@@ -61,6 +61,7 @@ public static partial class MainScene
 		ButtonPanelController buttons = Ui.Add<ButtonPanelController>(menu, "ButtonPanel");
 		Ui.Fill(buttons);
 		buttons.buttonPanel.gameObject.SetActive(false);
+		buttons.arrow.transform.eulerAngles = new Vector3(0f, 0f, -90f);
 		Ui.Add<HelpUIButton>(menu, "HelpButton").controls = backButton.controlsPanel;
 		Ui.Add<BlingUpdateController>(canvas, "BlingUpdate").blingUpdate = Panel("blingupdate");
 		Ui.Add<DougController>(menu, "DougButton");
@@ -72,6 +73,22 @@ public static partial class MainScene
 		gameManager.pillIndicator = Ui.Add<PillIndicator>(canvas, "PillIndicator");
 		Ui.Fill(gameManager.pillIndicator);
 		gameManager.pillIndicator.gameObject.SetActive(false);
+
+		// A blast with three bodies around it (click Explosion.Explode, then wait); the blast's own
+		// circle is the trigger that reaches them
+		GameObject blast = Root("Explosion");
+		blast.AddComponent<CircleCollider2D>().isTrigger = true;
+		Explosion explosion = blast.AddComponent<Explosion>();
+		explosion.explosion_rate = 0.5f;
+		explosion.explosion_speed = 0.2f;
+		explosion.explosion_max_size = 3f;
+		explosion.explosion_force = 4f;
+		foreach (Vector2 at in new[] { new Vector2(0f, 2f), new Vector2(1f, -1.5f), new Vector2(2.5f, 0f) }) {
+			GameObject body = Ui.Child(blast.transform, "Body");
+			body.transform.position = at;
+			body.AddComponent<CircleCollider2D>().radius = 0.25f;
+			body.AddComponent<Rigidbody2D>();
+		}
 
 		BuildRewards();
 		BuildShop();
@@ -147,5 +164,7 @@ public static partial class MainScene
 	{
 		GachaRootController root = Root("GachaRoot").AddComponent<GachaRootController>();
 		root.gachaController = Ui.Add<GachaController>(root.transform, "Gacha");
+		foreach (System.Type ball in new[] { typeof(GachaBall_Common), typeof(GachaBall_Uncommon), typeof(GachaBall_Rare), typeof(GachaBall_Epic) })
+			Ui.Component(Ui.Child(root.gachaController.transform, ball.Name), ball);
 	}
 }
