@@ -56,7 +56,8 @@ public static class Commands
 
 	/// <summary>
 	/// Calls Type.Method on the scene's component of that type, or ObjectName.Method on the
-	/// component of that object that has the method (as a button's inspector event would).
+	/// component of that object that has the method; public instance methods only, as a button's
+	/// inspector event can call.
 	/// </summary>
 	static void Click(string target, string[] args)
 	{
@@ -72,14 +73,14 @@ public static class Commands
 		}
 		MethodInfo method = Method(type, name, args.Length);
 		if (method == null) throw new ArgumentException("No method " + name + " with " + args.Length + " arguments on " + type.Name);
-		if (!method.IsStatic && component == null) component = Find(type);
+		if (component == null) component = Find(type);
 		object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
-		method.Invoke(method.IsStatic ? null : component, values);
+		method.Invoke(component, values);
 	}
 
 	static MethodInfo Method(Type type, string name, int count)
 	{
-		return type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+		return type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
 			.FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= count && m.GetParameters().Length >= count);
 	}
 
