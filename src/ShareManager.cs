@@ -1,8 +1,8 @@
-// skeleton: finished by the Customization work
 using UnityEngine;
 
 /// <summary>
-/// Shares the picture of the avatar.
+/// Shares the picture of the avatar that AvatarCameraController rendered last, through the
+/// device's share sheet.
 /// </summary>
 public class ShareManager : Singleton<ShareManager>
 {
@@ -10,5 +10,6 @@ public class ShareManager : Singleton<ShareManager>
 
 	public void ShareAvatar()
 	{
+		ShareSheet.ShareImage(avatarTexture);
 	}
 }

@@ -1,17 +1,36 @@
-// skeleton: finished by the Customization work
 using UnityEngine;
+using DG.Tweening;
 
 /// <summary>
 /// A popup showing the avatar picture: the little one after each change of look, the big one
-/// before sharing.
+/// before sharing. Each shows the texture that was just sent to ShareManager, for showSeconds.
 /// </summary>
 public class TeaserController : MonoBehaviour
 {
+	public float showSeconds = 2f;
+	public Texture2D picture;
+
+	Sequence hiding;
+
 	public void ShowTeaserOnChange()
 	{
+		Show();
 	}
 
 	public void ShowTeaserForAvatar()
 	{
+		Show();
+	}
+
+	/// <summary>
+	/// A new change restarts the time, so the teaser hides showSeconds after the last one.
+	/// </summary>
+	void Show()
+	{
+		picture = Singleton<ShareManager>.Instance.avatarTexture;
+		gameObject.SetActive(true);
+		if (hiding != null)
+			hiding.Kill();
+		hiding = DOTween.Sequence().PrependInterval(showSeconds).AppendCallback(() => gameObject.SetActive(false));
 	}
 }
