@@ -495,8 +495,8 @@ public class CustomizationController : MonoBehaviour
 
         currentBling[location] = blingLook;
 
-        // A null or non-owned bling selects the default, but the original value is still passed to
-        // UserAvatarController.
+        // A null or non-owned bling selects the default, and the default is what UserAvatarController
+        // records.
         if (blingLook == null || bling[location].ContainsKey(blingLook) == false) {
 
             currentBling[location] = null;
@@ -510,7 +510,7 @@ public class CustomizationController : MonoBehaviour
 			AnalyticsManager.LogGAEvent("SelectBling");
         }
 
-        UserAvatarController.SetBling(location, blingLook);
+        UserAvatarController.SetBling(location, currentBling[location]);
 
         if(showTeaser)
             ShowTeaserAvatar();
