@@ -86,6 +86,8 @@ public static class Commands
 	static object Convert(string arg, Type type)
 	{
 		if (type.IsEnum) return Enum.Parse(type, arg, true);
+		// A button that hands over a scene object's component (e.g. a colour swatch's Image)
+		if (typeof(Component).IsAssignableFrom(type)) return FindObject(arg).GetComponents<Component>().First(type.IsInstanceOfType);
 		return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
 	}
 
@@ -140,6 +142,8 @@ public static class Commands
 			else if (c is Image image)
 				line += " [image " + (image.sprite ? image.sprite.name : "none") + Colour(image.color) +
 					(image.fillAmount < 1f ? " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "") + "]";
+			else if (c is SpriteRenderer renderer)
+				line += " [sprite " + (renderer.sprite ? renderer.sprite.name : "none") + Colour(renderer.color) + "]";
 			else if (c is Animator animator)
 				line += " <Animator " + animator.currentState + ">";
 			else if (!(c is Transform))
