@@ -66,6 +66,13 @@ public static class Commands
 		string owner = target.Substring(0, dot), name = target.Substring(dot + 1);
 		Type type = FindType(owner);
 		Component component = null;
+		object value = null;
+		if (type == null && owner.Contains('.')) {
+			// Type.member.Method: the method of a static property's value (click RewardController.model.AddCheckmark)
+			int at = owner.LastIndexOf('.');
+			value = FindType(owner.Substring(0, at))?.GetProperty(owner.Substring(at + 1))?.GetValue(null);
+			type = value?.GetType();
+		}
 		if (type == null) {
 			component = FindObject(owner).GetComponents<Component>().FirstOrDefault(c => Method(c.GetType(), name, args.Length) != null);
 			if (component == null) throw new ArgumentException("No method " + name + " on " + owner);
@@ -73,9 +80,9 @@ public static class Commands
 		}
 		MethodInfo method = Method(type, name, args.Length);
 		if (method == null) throw new ArgumentException("No method " + name + " with " + args.Length + " arguments on " + type.Name);
-		if (component == null) component = Find(type);
+		if (component == null && value == null) component = Find(type);
 		object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
-		method.Invoke(component, values);
+		method.Invoke(value ?? component, values);
 	}
 
 	static MethodInfo Method(Type type, string name, int count)
@@ -87,6 +94,8 @@ public static class Commands
 	static object Convert(string arg, Type type)
 	{
 		if (type.IsEnum) return Enum.Parse(type, arg, true);
+		// A button that hands over a scene object's component (e.g. a colour swatch's Image)
+		if (typeof(Component).IsAssignableFrom(type)) return FindObject(arg).GetComponents<Component>().First(type.IsInstanceOfType);
 		return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
 	}
 
@@ -141,6 +150,8 @@ public static class Commands
 			else if (c is Image image)
 				line += " [image " + (image.sprite ? image.sprite.name : "none") + Colour(image.color) +
 					(image.fillAmount < 1f ? " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "") + "]";
+			else if (c is SpriteRenderer renderer)
+				line += " [sprite " + (renderer.sprite ? renderer.sprite.name : "none") + Colour(renderer.color) + "]";
 			else if (c is Animator animator)
 				line += " <Animator " + animator.currentState + ">";
 			else if (c is Rigidbody2D body)
