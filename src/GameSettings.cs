@@ -15,4 +15,8 @@ public static class GameSettings
 	public static bool pausePlayer = false;
 	// recursive or iterative flood fill in HexGraphExtension.InsidePoints
 	public static bool recursive = false;
+	// the round's map: a hexagon of this many cells around its centre cell
+	public static int mapRadius = 30;
+	// world units between neighbouring cell centres
+	public static float cellSize = 1f;
 }

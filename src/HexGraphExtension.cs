@@ -119,11 +119,10 @@ public static class HexGraphExtension
             {
                 int x = lookupPoint.X - minPoint.X;
                 int y = lookupPoint.Y - minPoint.Y;
-                // Cells beyond the box report Undefine, so the fill may reach them and then write
-                // past the array bounds.
+                // Cells beyond the box report Outside, so the fill never reaches past the array.
                 if (x < 0 || x >= width || y < 0 || y >= height)
                 {
-                    return GraphNodeState.Undefine;
+                    return GraphNodeState.Outside;
                 }
                 else
                 {
@@ -144,7 +143,7 @@ public static class HexGraphExtension
                 int y = lookupPoint.Y - minPoint.Y;
                 if (x < 0 || x >= width || y < 0 || y >= height)
                 {
-                    return GraphNodeState.Undefine;
+                    return GraphNodeState.Outside;
                 }
                 else
                 {

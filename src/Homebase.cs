@@ -1,4 +1,3 @@
-// skeleton: finished by the Round work
 using System;
 using System.Collections;
 using System.Collections.Generic;
