@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using Gamelogic.Grids;
+using InControl;
+using PaperPlaneTools;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The game's central object: the saved model with the currencies, the ad rewards, and the static
@@ -27,6 +31,14 @@ public class GameManager : Singleton<GameManager>
 
 	// INSPECTOR
 	public PillIndicator pillIndicator;
+	public MainPlayerController mainPlayerPrefab;
+	public AIPlayerController aiPlayerPrefab;
+	public int numAIPlayers = 8;
+	public MapCameraController mapCameraController;
+	public Panel mainmenuPanel;
+	public Panel gameoverPanel;
+	public Text gameoverStatus;
+	public Text gameoverStats;
 
 	public bool isPlaying;
 	public int numContinues;
@@ -73,6 +85,14 @@ public class GameManager : Singleton<GameManager>
 
 	void Start() {
 		CustomDebug.Log("User " + model.userId + ": " + model.coins + " coins, " + model.gems + " gems");
+	}
+
+	void OnEnable() {
+		onTerminatePause += OfferContinue;
+	}
+
+	void OnDisable() {
+		onTerminatePause -= OfferContinue;
 	}
 
 	public void Save() {
@@ -226,6 +246,84 @@ public class GameManager : Singleton<GameManager>
 
 	public static void OnBBOpenAcceptPanel() {
 		onBBOpenAcceptPanel();
+	}
+
+	#endregion
+
+	#region round
+
+	/// <summary>
+	/// The map snapshot taken at the last game over.
+	/// </summary>
+	public Texture2D mapTexture { get; private set; }
+
+	/// <summary>
+	/// The Play button: the map is built anew, the main player and the AI players spawn on it at
+	/// their distances, and each starts in its homebase.
+	/// </summary>
+	public void Play() {
+		if (isPlaying)
+			return;
+		onPlay();
+		MapController map = Singleton<MapController>.Instance;
+		map.Build();
+		mainmenuPanel.Hide(false);
+		gameoverPanel.Hide(false);
+		lastGameMessage = null;
+		var players = new List<PlayerController> { Spawn(map, mainPlayerPrefab) };
+		for (int i = 0; i < numAIPlayers; i++)
+			players.Add(Spawn(map, aiPlayerPrefab));
+		TouchManager.Instance.controlsEnabled = true;
+		isPlaying = true;
+		foreach (PlayerController player in players)
+			player.Initiate();
+	}
+
+	PlayerController Spawn(MapController map, PlayerController prefab) {
+		PlayerController player = Instantiate(prefab);
+		PointyHexPoint spawn = map.GetSpawnPoint(player);
+		map.AddPlayer(player, spawn);
+		player.headController.Initiate(map.GetPosition(spawn));
+		return player;
+	}
+
+	/// <summary>
+	/// The main player's round has ended: the coins it earned are deposited, the map snapshot taken,
+	/// the game over panel shows why it ended, and the players leave the map.
+	/// </summary>
+	public void GameOver(PlayerController mainPlayer) {
+		isPlaying = false;
+		model.coins += lastCoinsAcquired;
+		Save();
+		mapCameraController.SetupMapCamera(Vector3.zero, (2 * GameSettings.mapRadius + 1) * GameSettings.cellSize);
+		mapTexture = mapCameraController.GetMapTexture();
+		pillIndicator.gameObject.SetActive(false);
+		gameoverStatus.text = string.IsNullOrEmpty(lastGameMessage) ? lastGameStatusString : lastGameMessage;
+		gameoverStats.text = string.Format("Score {0}  Blocks {1}  Kills {2}  Coins +{3}", mainPlayer.score, mainPlayer.blocks, mainPlayer.kills, lastCoinsAcquired);
+		CustomDebug.Log("Game over: " + gameoverStatus.text + " " + gameoverStats.text);
+		gameoverPanel.Show();
+		onGameOver();
+		mainPlayer.OnGameOver();
+		foreach (PlayerController player in FindObjectsOfType<PlayerController>()) {
+			Singleton<MapController>.Instance.RemovePlayer(player);
+			Destroy(player.gameObject);
+		}
+		Singleton<AdsManager>.Instance.ShowInterstitial(AdInterstitialEventType.GameOver, true);
+		UpdateUI();
+	}
+
+	/// <summary>
+	/// The continue choice: a rewarded video revives the main player in place, declining ends its
+	/// game.
+	/// </summary>
+	void OfferContinue() {
+		new Alert("Continue?", "Watch a video to continue where you stopped, with your base.")
+			.SetPositiveButton("Watch video", () => {
+				if (!Singleton<AdsManager>.Instance.ShowRewardedVideo(AdVideoEventType.EndContinue))
+					OnTerminateContinue(false);
+			})
+			.SetNegativeButton("No thanks", () => OnTerminateContinue(false))
+			.Show();
 	}
 
 	#endregion

@@ -1,9 +1,9 @@
-// skeleton: finished by the Round work
 using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// A powerup lying on the map; the player who picks it up gets its effect for a while.
+/// A powerup lying on the map; the player whose head touches it gets its effect for a while (one
+/// pill at a time). pill is the visible pickup, hidden once taken.
 /// </summary>
 public abstract class Pill : MonoBehaviour
 {
@@ -34,5 +34,16 @@ public abstract class Pill : MonoBehaviour
 	protected virtual IEnumerator StopPill()
 	{
 		yield break;
+	}
+
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		HeadController head = other.GetComponent<HeadController>();
+		if (player != null || head == null || head.player == null || head.player.status != PlayerStatusType.Alive || head.player.pill != null)
+			return;
+		player = head.player;
+		CustomDebug.Log(player.playerName + " took a " + pillType + " pill");
+		StartPill();
+		player.PillAcquired();
 	}
 }

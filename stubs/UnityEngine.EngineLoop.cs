@@ -45,6 +45,7 @@ namespace UnityEngine
 			foreach (Action action in actions)
 				Guard(action);
 			now += dt;
+			Time.deltaTime = dt;
 			frameCount++;
 			Input.BeginFrame();
 			ForEachLive(c => { if (!c.started) { c.started = true; Send(c, "Start"); } });
@@ -296,5 +297,13 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children)
 				MarkDestroyed(child.gameObject);
 		}
+	}
+
+	// Unity's frame clock: game seconds since the loop's last Reset, and the length of this frame.
+	public static class Time
+	{
+		public static float time { get { return EngineLoop.time; } }
+
+		public static float deltaTime { get; internal set; }
 	}
 }
