@@ -56,7 +56,8 @@ public static class Commands
 
 	/// <summary>
 	/// Calls Type.Method on the scene's component of that type, or ObjectName.Method on the
-	/// component of that object that has the method (as a button's inspector event would).
+	/// component of that object that has the method; public instance methods only, as a button's
+	/// inspector event can call.
 	/// </summary>
 	static void Click(string target, string[] args)
 	{
@@ -79,20 +80,22 @@ public static class Commands
 		}
 		MethodInfo method = Method(type, name, args.Length);
 		if (method == null) throw new ArgumentException("No method " + name + " with " + args.Length + " arguments on " + type.Name);
-		if (!method.IsStatic && component == null && value == null) component = Find(type);
+		if (component == null && value == null) component = Find(type);
 		object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
-		method.Invoke(method.IsStatic ? null : value ?? component, values);
+		method.Invoke(value ?? component, values);
 	}
 
 	static MethodInfo Method(Type type, string name, int count)
 	{
-		return type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+		return type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
 			.FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= count && m.GetParameters().Length >= count);
 	}
 
 	static object Convert(string arg, Type type)
 	{
 		if (type.IsEnum) return Enum.Parse(type, arg, true);
+		// A button that hands over a scene object's component (e.g. a colour swatch's Image)
+		if (typeof(Component).IsAssignableFrom(type)) return FindObject(arg).GetComponents<Component>().First(type.IsInstanceOfType);
 		return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
 	}
 
@@ -147,11 +150,19 @@ public static class Commands
 			else if (c is Image image)
 				line += " [image " + (image.sprite ? image.sprite.name : "none") + Colour(image.color) +
 					(image.fillAmount < 1f ? " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "") + "]";
+			else if (c is SpriteRenderer renderer)
+				line += " [sprite " + (renderer.sprite ? renderer.sprite.name : "none") + Colour(renderer.color) + "]";
 			else if (c is Animator animator)
 				line += " <Animator " + animator.currentState + ">";
+			else if (c is Rigidbody2D body)
+				line += " <Rigidbody2D at " + (Vector2)t.position + " velocity " + body.velocity + ">";
+			else if (c is CircleCollider2D circle)
+				line += " <CircleCollider2D radius " + circle.radius.ToString("0.0#", CultureInfo.InvariantCulture) + ">";
 			else if (!(c is Transform))
 				line += " <" + c.GetType().Name + ">";
 		}
+		if (!t.localScale.Equals(Vector3.one)) line += " scale " + t.localScale;
+		if (!t.eulerAngles.Equals(Vector3.zero)) line += " rotation " + t.eulerAngles;
 		Console.WriteLine(line);
 		foreach (Transform child in t)
 			if (child.gameObject.activeSelf) Show(child, depth + 1);
