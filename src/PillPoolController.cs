@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Keeps numPills pills on the map while a game is played, each at a random spawn point on a map
+/// Keeps numPills pills on the map while a game is played (one more a frame until there are that many), each at a random spawn point on a map
 /// cell, takes back the finished ones and clears them all at game over.
 /// </summary>
 public class PillPoolController : MonoBehaviour
@@ -18,10 +18,11 @@ public class PillPoolController : MonoBehaviour
 		if (!Singleton<GameManager>.Instance.isPlaying)
 			return;
 		MapController map = Singleton<MapController>.Instance;
-		while (pills.Count < numPills) {
+		// One try a frame: a spawn point off the map waits for the next frame.
+		if (pills.Count < numPills) {
 			Vector3 position = spawnPointController.GetSpawnPoint();
 			if (!map.Contains(map.GetPoint(position)))
-				continue;
+				return;
 			Pill pill = (Pill)Instantiate(pillPrefab, position, Quaternion.identity);
 			pill.pillPoolController = this;
 			pills.Add(pill);
