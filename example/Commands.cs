@@ -66,13 +66,6 @@ public static class Commands
 		string owner = target.Substring(0, dot), name = target.Substring(dot + 1);
 		Type type = FindType(owner);
 		Component component = null;
-		object value = null;
-		if (type == null && owner.Contains('.')) {
-			// Type.member.Method: the method of a static property's value (click RewardController.model.AddCheckmark)
-			int at = owner.LastIndexOf('.');
-			value = FindType(owner.Substring(0, at))?.GetProperty(owner.Substring(at + 1))?.GetValue(null);
-			type = value?.GetType();
-		}
 		if (type == null) {
 			component = FindObject(owner).GetComponents<Component>().FirstOrDefault(c => Method(c.GetType(), name, args.Length) != null);
 			if (component == null) throw new ArgumentException("No method " + name + " on " + owner);
@@ -80,9 +73,9 @@ public static class Commands
 		}
 		MethodInfo method = Method(type, name, args.Length);
 		if (method == null) throw new ArgumentException("No method " + name + " with " + args.Length + " arguments on " + type.Name);
-		if (component == null && value == null) component = Find(type);
+		if (component == null) component = Find(type);
 		object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
-		method.Invoke(value ?? component, values);
+		method.Invoke(component, values);
 	}
 
 	static MethodInfo Method(Type type, string name, int count)
