@@ -36,8 +36,8 @@ public static partial class MainScene
 
 		gameManager.mainmenuPanel = backButton.mainmenuPanel;
 		gameManager.gameoverPanel = backButton.gameoverPanel;
-		gameManager.gameoverStatus = Ui.Add<Text>(backButton.gameoverPanel.transform, "status");
-		gameManager.gameoverStats = Ui.Add<Text>(backButton.gameoverPanel.transform, "stats");
+		gameManager.gameoverStatus = Ui.Add<Text>(backButton.gameoverPanel.transform, "gameoverStatus");
+		gameManager.gameoverStats = Ui.Add<Text>(backButton.gameoverPanel.transform, "gameoverStats");
 	}
 
 	/// <summary>
