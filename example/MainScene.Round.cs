@@ -27,7 +27,11 @@ public static partial class MainScene
 		pool.spawnPointController.minimum = new Vector2(-reach, -reach);
 		pool.spawnPointController.maximum = new Vector2(reach, reach);
 
-		Ui.Fill(Ui.Add<HaloUIController>(canvas, "Halo"));
+		// The halos show only while their popup runs
+		HaloUIController halo = Ui.Add<HaloUIController>(canvas, "Halo");
+		Ui.Fill(halo);
+		halo.playerHalo.gameObject.SetActive(false);
+		halo.checkHalo.gameObject.SetActive(false);
 
 		GameObject mapCamera = Root("MapCamera");
 		mapCamera.AddComponent<Camera>();
