@@ -33,7 +33,11 @@ public static class Commands
 			if (args.Length < form.Split(' ').Count(w => !w.StartsWith("[")) - 1) throw new ArgumentException("Use " + form);
 			switch (words[0]) {
 			case "click": Click(args[0], args.Skip(1).ToArray()); break;
-			case "key": Input.Tap((KeyCode)Enum.Parse(typeof(KeyCode), args[0], true)); break;
+			case "key":
+				// An open alert is a native dialog over the game: keys go to it, not to the game
+				if (Alert.pending.Count > 0) Console.WriteLine("An alert is open: answer it with alert positive|negative.");
+				else Input.Tap((KeyCode)Enum.Parse(typeof(KeyCode), args[0], true));
+				break;
 			case "steer": InControl.InputManager.ActiveDevice.Direction.Vector = new Vector2(Number(args[0]), Number(args[1])); break;
 			case "wait": EngineLoop.Run(Number(args[0])); break;
 			case "alert":

@@ -61,6 +61,8 @@ public class HostTests
 		Assert.False(back.controlsPanel.gameObject.activeSelf);
 
 		Commands.Run("key Escape");
+		// The open confirm takes the next key: no second confirm opens behind it.
+		Commands.Run("key Escape");
 		Assert.Equal("Yes, Exit", Assert.Single(Alert.pending).positiveLabel);
 		Assert.False(Commands.Run("alert positive"));
 		Assert.True(Application.quitRequested);
