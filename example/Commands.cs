@@ -39,7 +39,7 @@ public static class Commands
 				else Input.Tap((KeyCode)Enum.Parse(typeof(KeyCode), args[0], true));
 				break;
 			case "steer": InControl.InputManager.ActiveDevice.Direction.Vector = new Vector2(Number(args[0]), Number(args[1])); break;
-			case "wait": EngineLoop.Run(Number(args[0])); break;
+			case "wait": Wait(Number(args[0])); break;
 			case "alert":
 				if (args[0] != "positive" && args[0] != "negative") throw new ArgumentException("Use " + form);
 				if (!Alert.Press(args[0] == "positive")) Console.WriteLine("No alert is open.");
@@ -50,7 +50,7 @@ public static class Commands
 			case "show": Show(FindType(args[0]) == null ? FindObject(args[0]).transform : Find(FindType(args[0])).transform, 0); break;
 			case "quit": return false;
 			}
-			EngineLoop.Run(stepAfterCommand);
+			Wait(stepAfterCommand);
 		}
 		catch (Exception e) {
 			PrintError(e);
@@ -94,6 +94,27 @@ public static class Commands
 		// A button that hands over a scene object's component (e.g. a colour swatch's Image)
 		if (typeof(Component).IsAssignableFrom(type)) return FindObject(arg).GetComponents<Component>().First(type.IsInstanceOfType);
 		return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// Set by the console host: frames run at the wall clock's pace, as on a device, so the game's
+	/// own clocks (play time, countdowns, the background check) agree with them; tests run them at once.
+	/// </summary>
+	public static bool realTime;
+
+	public static void Wait(float seconds)
+	{
+		if (!realTime) {
+			EngineLoop.Run(seconds);
+			return;
+		}
+		const float frame = 1f / 30f;
+		Stopwatch clock = Stopwatch.StartNew();
+		for (float done = 0f; done < seconds - 1e-6f; done += frame) {
+			EngineLoop.Run(Math.Min(frame, seconds - done));
+			int ahead = (int)((done + frame) * 1000f - clock.ElapsedMilliseconds);
+			if (ahead > 0) System.Threading.Thread.Sleep(ahead);
+		}
 	}
 
 	static float Number(string arg)

@@ -16,7 +16,8 @@ public static class Program
 			Console.WriteLine("Unknown scene " + args[0] + ". Scenes: BlingBoxTest, BoxAnimationTest, GachaRoot.");
 			return;
 		}
-		EngineLoop.Run(0.5f);
+		Commands.realTime = true;
+		Commands.Wait(0.5f);
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine()) != null && Commands.Run(line)) { }
 	}
