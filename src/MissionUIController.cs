@@ -226,6 +226,8 @@ public class MissionUIController : MonoBehaviour {
 		GameManager.onUpdateMissionUI += UpdateUI;
 		MissionFactory.onMissionComplete += OnMissionComplete;
 		MissionFactory.onMissionSetComplete += OnMissionSetComplete;
+		// A screen shown again has missed the goals completed while it was hidden.
+		UpdateUI();
 	}
 
 	private void OnDisable() {

@@ -80,6 +80,9 @@ public class MissionsTests
 	public void RoundTypesCompleteFromTheirPlayerEventsStayCompletedAndPopDown()
 	{
 		MainScene.Build();
+		// The screen is hidden while the goals complete, and shows them when opened again.
+		Commands.Run("click missions.Show");
+		Commands.Run("key Escape");
 		MissionSet set = MissionFactory.missionSet;
 		Mission kills = set.missionData[MissionId.Id3];
 		Assert.Equal(MissionType.Types.Kills, kills.type);
@@ -104,6 +107,8 @@ public class MissionsTests
 		Assert.True(kills.completed);
 		Assert.Equal(1, completions);
 		Assert.False(set.completed);
+		Commands.Run("click missions.Show");
+		Assert.True(UnityEngine.Object.FindObjectOfType<MissionUIController>().missionsCheckmark[2].gameObject.activeSelf);
 
 		PopdownController popdown = UnityEngine.Object.FindObjectOfType<PopdownController>();
 		EngineLoop.Run(0.5f);
