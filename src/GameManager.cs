@@ -85,6 +85,8 @@ public class GameManager : Singleton<GameManager>
 
 	void Start() {
 		CustomDebug.Log("User " + model.userId + ": " + model.coins + " coins, " + model.gems + " gems");
+		// A box bought with gems whose opening was cut short goes to the inventory.
+		RewardController.ForceAcceptPurchasedBlingBox();
 	}
 
 	void OnEnable() {

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using PaperPlaneTools;
 using UnityEngine;
 using Xunit;
@@ -64,6 +66,16 @@ public class ShopTests
 			Assert.Equal(10, gm.model.gems);
 			Assert.Equal(BlingBox.Types.Regular, RewardController.purchasedBlingBox.type);
 			Assert.Equal(1, opened);
+
+			// The game closes before the box is accepted: the next start accepts it.
+			Bling[] blings = RewardController.purchasedBlingBox.blings;
+			EngineLoop.Reset();
+			PlayerPrefs.Reload();
+			typeof(RewardController).GetField("_model", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			MainScene.Build();
+			EngineLoop.Run(0.1f);
+			Assert.Null(RewardController.purchasedBlingBox);
+			Assert.True(blings.All(InventoryController.Contains));
 		} finally {
 			GameManager.onOpenPurchasedBlingBox -= onOpen;
 		}
