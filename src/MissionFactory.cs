@@ -453,8 +453,8 @@ public static class MissionFactory {
     /// lets the next call refresh again.
     /// </summary>
     public static void CheckRefresh() {
-        // This reads missionSetRefreshed from the GameManager instance itself, while Refresh
-        // writes the same name on Instance.model.
+        // The GameManager's missionSetRefreshed reads the flag that Refresh writes on
+        // Instance.model.
         if (Singleton<GameManager>.Instance.missionSetRefreshed) {
             return;
         }
