@@ -515,6 +515,7 @@ public class RewardUIController : MonoBehaviour
 
         currentBox.Accept();
         Singleton<GameManager>.Instance.UpdateUI ();
+        UpdateUI ();
         openAcceptGroup.SetActive (false);
         ClearRewards();
         rewardPanel.Hide(false);
@@ -605,7 +606,6 @@ public class RewardUIController : MonoBehaviour
 		GameManager.onBBDeliveryPanel += OnDeliveryPanelHandler;
 		GameManager.onBBOpenStartPanel += OnOpenStartPanelHandler;
 		GameManager.onBBOpenAcceptPanel += OnOpenAcceptPanelHandler;
-		GameManager.onUpdateUI += UpdateUI;
 
 		// The checkmarks and slots are drawn whenever the menu that holds them shows; the
 		// checkmarks first, since a third one may fill a slot.
@@ -623,6 +623,5 @@ public class RewardUIController : MonoBehaviour
 		GameManager.onBBDeliveryPanel -= OnDeliveryPanelHandler;
 		GameManager.onBBOpenStartPanel -= OnOpenStartPanelHandler;
 		GameManager.onBBOpenAcceptPanel -= OnOpenAcceptPanelHandler;
-		GameManager.onUpdateUI -= UpdateUI;
     }
 }
