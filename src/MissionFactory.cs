@@ -453,8 +453,6 @@ public static class MissionFactory {
     /// lets the next call refresh again.
     /// </summary>
     public static void CheckRefresh() {
-        // This reads missionSetRefreshed from the GameManager instance itself, while Refresh
-        // writes the same name on Instance.model.
         if (Singleton<GameManager>.Instance.missionSetRefreshed) {
             return;
         }
