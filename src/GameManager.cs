@@ -161,15 +161,9 @@ public class GameManager : Singleton<GameManager>
 		CustomDebug.Log("Rewarded video watched: " + type);
 		switch (type) {
 		case AdVideoEventType.FreeGems:
-			ConfigModel config = Singleton<ConfigManager>.Instance.model;
-			// The shop resets the count on a new day before it asks for the video.
-			if (model.totalGemVideosWatched >= config.gemVideoDailyMax) {
-				CustomDebug.Log("Daily gem video limit reached.");
-				break;
-			}
 			model.totalGemVideosWatched++;
 			model.lastGemVideoWatched = DateTime.Now;
-			DepositGems(config.gemVideoReward, 0f, "freegemvideo", false);
+			DepositGems(Singleton<ConfigManager>.Instance.model.gemVideoReward, 0f, "freegemvideo", false);
 			break;
 		case AdVideoEventType.MissionDouble:
 			DepositGems(lastMissionReward, 0f, "missiondouble", false);

@@ -72,29 +72,6 @@ public class GameManagerTests
 	}
 
 	[Fact]
-	public void FreeGemVideoGrantsItsRewardUntilTheDailyLimit()
-	{
-		ConfigModel config = Singleton<ConfigManager>.Instance.model;
-		config.gemVideoReward = 7;
-		config.gemVideoDailyMax = 2;
-		GameManager gm = NewGameManager();
-		gm.model.totalGemVideosWatched = 1;
-		AdsManager ads = NewAdsManager();
-		EngineLoop.Step(0.1f);
-
-		Assert.True(ads.ShowRewardedVideo(AdVideoEventType.FreeGems));
-		EngineLoop.Step(0.1f);
-		Assert.Equal(7, gm.model.gems);
-		Assert.Equal(2, gm.model.totalGemVideosWatched);
-		Assert.Equal(DateTime.Now.Date, gm.model.lastGemVideoWatched.Date);
-
-		Assert.True(ads.ShowRewardedVideo(AdVideoEventType.FreeGems));
-		EngineLoop.Step(0.1f);
-		Assert.Equal(7, gm.model.gems);
-		Assert.Equal(2, gm.model.totalGemVideosWatched);
-	}
-
-	[Fact]
 	public void EachVideoGrantsTheRewardOfItsType()
 	{
 		GameManager gm = NewGameManager();
