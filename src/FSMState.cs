@@ -15,8 +15,4 @@ public abstract class FSMState<TEntity, TStateID>
 	public virtual void Execute()
 	{
 	}
-
-	public virtual void Exit()
-	{
-	}
 }

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Holds one state per id. ChangeState exits the current state (if any) and enters the new one,
-/// even when it is the same id, and may be called again from inside Enter or Execute.
+/// Holds one state per id. ChangeState enters the new state, even when it is the same id, and may
+/// be called again from inside Enter or Execute.
 /// </summary>
 public class FiniteStateMachine<TEntity, TStateID, TState> where TState : FSMState<TEntity, TStateID>
 {
@@ -26,8 +26,6 @@ public class FiniteStateMachine<TEntity, TStateID, TState> where TState : FSMSta
 
 	public void ChangeState(TStateID stateID)
 	{
-		if (CurrentState != null)
-			CurrentState.Exit();
 		CurrentState = states[stateID];
 		CurrentState.Enter();
 	}

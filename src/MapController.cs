@@ -65,11 +65,6 @@ public class MapController : MonoBehaviour
 		return trailOwners.ValueAtOrDefault(point);
 	}
 
-	public IEnumerable<PointyHexPoint> Trail(PlayerController player)
-	{
-		return trails.ValueAtOrDefault(player) ?? new List<PointyHexPoint>();
-	}
-
 	public static int Distance(PointyHexPoint a, PointyHexPoint b)
 	{
 		int dx = a.X - b.X, dy = a.Y - b.Y;

@@ -135,7 +135,6 @@ namespace UnityEngine
 		sealed class Store
 		{
 			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
 			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
 		}
 
@@ -174,33 +173,21 @@ namespace UnityEngine
 			File.WriteAllText(loadedFrom, JsonSerializer.Serialize(data));
 		}
 
-		public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key); }
+		public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.strings.ContainsKey(key); }
 
 		public static int GetInt(string key, int defaultValue = 0) { return Data.ints.TryGetValue(key, out int v) ? v : defaultValue; }
-
-		public static float GetFloat(string key, float defaultValue = 0f) { return Data.floats.TryGetValue(key, out float v) ? v : defaultValue; }
 
 		public static string GetString(string key, string defaultValue = "") { return Data.strings.TryGetValue(key, out string v) ? v : defaultValue; }
 
 		public static void SetInt(string key, int value) { Remove(key); Data.ints[key] = value; Save(); }
 
-		public static void SetFloat(string key, float value) { Remove(key); Data.floats[key] = value; Save(); }
-
 		public static void SetString(string key, string value) { Remove(key); Data.strings[key] = value; Save(); }
 
 		public static void DeleteKey(string key) { Remove(key); Save(); }
 
-		public static void DeleteAll()
-		{
-			store = new Store();
-			loadedFrom = FilePath;
-			Save();
-		}
-
 		static void Remove(string key)
 		{
 			Data.ints.Remove(key);
-			Data.floats.Remove(key);
 			Data.strings.Remove(key);
 		}
 	}
@@ -214,13 +201,8 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			request = Fetch(url);
 		}
-
-		public string url { get; }
-
-		public bool isDone { get { return request.IsCompleted; } }
 
 		public string error { get { return failure; } }
 

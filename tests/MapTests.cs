@@ -49,6 +49,11 @@ public class MapTests : IDisposable
 		return player;
 	}
 
+	int TrailLength(PlayerController player)
+	{
+		return Patch(P(0, 0), GameSettings.mapRadius).Count(p => map.TrailOf(p) == player);
+	}
+
 	void Walk(PlayerController player, params PointyHexPoint[] cells)
 	{
 		foreach (var cell in cells)
@@ -112,12 +117,12 @@ public class MapTests : IDisposable
 		// Out from (1, 0) along row 0, round the enemy head at (6, 0), back along row -1 to (1, -1).
 		Walk(player, P(1, 0), P(2, 0), P(3, 0), P(4, 0), P(5, 0), P(5, 1), P(6, 1), P(7, 0), P(7, -1),
 			P(6, -1), P(5, -1), P(4, -1), P(3, -1), P(2, -1));
-		Assert.Equal(13, map.Trail(player).Count());
+		Assert.Equal(13, TrailLength(player));
 		Assert.Equal(player, map.TrailOf(P(5, 0)));
 		Assert.Equal(enemy, map.OwnerOf(P(5, 0)));
 		Walk(player, P(1, -1));
 
-		Assert.Empty(map.Trail(player));
+		Assert.Equal(0, TrailLength(player));
 		Assert.Null(map.TrailOf(P(5, 0)));
 		Assert.Equal(21, player.blocks);
 		Assert.Equal(21 * 100f / map.cellCount, player.percentage);
@@ -169,7 +174,7 @@ public class MapTests : IDisposable
 		Walk(cutter, P(2, 1));
 		Assert.Equal(PlayerStatusType.Dead_TrailHit, b.status);
 		Assert.Equal(cutter, b.killedByPlayer);
-		Assert.Empty(map.Trail(b));
+		Assert.Equal(0, TrailLength(b));
 
 		Walk(cutter, P(0, 11));
 		Assert.Equal(PlayerStatusType.Dead_EdgeHit, cutter.status);

@@ -95,7 +95,7 @@ public class RoundTests
 		Steer(Inwards(main), 0.8f);
 		main.speed = 0f;
 		MapController map = main.mapController;
-		Gamelogic.Grids.PointyHexPoint trailCell = map.Trail(main).First();
+		Gamelogic.Grids.PointyHexPoint trailCell = main.homebase.SelectMany(c => c.GetNeighbors()).First(p => map.TrailOf(p) == main);
 
 		ai.headController.Initiate(map.GetPosition(trailCell));
 		Commands.Run("wait 0.1");
