@@ -14,7 +14,7 @@ public class RatingManager : Singleton<RatingManager>
 	/// </summary>
 	public void ShowSkinRatingDialog()
 	{
-		new Alert("Rate Hexar.io", Singleton<ConfigManager>.Instance.model.skinRatingDialogText)
+		new Alert("Rate us", Singleton<ConfigManager>.Instance.model.skinRatingDialogText)
 			.SetPositiveButton("Rate Now", () => {
 				Singleton<GameManager>.Instance.model.didShowRatingPopup = true;
 				Singleton<GameManager>.Instance.Save();
