@@ -73,7 +73,7 @@ public class MapController : MonoBehaviour
 
 	public Vector3 GetPosition(PointyHexPoint point)
 	{
-		return new Vector3(point.X + point.Y * 0.5f, point.Y * rowHeight, 0f) * GameSettings.cellSize;
+		return (Vector3)point.Center() * GameSettings.cellSize;
 	}
 
 	/// <summary>

@@ -70,7 +70,7 @@ public abstract class PlayerController : MonoBehaviour
 		get
 		{
 			if (_playerColorType == null)
-				_playerColorType = (ColorType)UnityEngine.Random.Range(0, (int)ColorType.None);
+				_playerColorType = ColorTypeUtility.RandomColorType();
 			return _playerColorType.Value;
 		}
 	}

@@ -18,12 +18,9 @@ public class PointyHexPointSearchNode : SearchNode<PointyHexPointSearchNode>
 		this.controller = controller;
 	}
 
-	/// <summary>
-	/// Centre of the cell in the pointy-hex axial layout, with neighbouring centres one unit apart.
-	/// </summary>
 	public override Vector2 coordinate
 	{
-		get { return new Vector2(point.X + point.Y * 0.5f, point.Y * 0.8660254f); }
+		get { return point.Center(); }
 	}
 
 	public override IEnumerable<PointyHexPointSearchNode> neighbors

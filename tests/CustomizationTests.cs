@@ -27,19 +27,6 @@ public class CustomizationTests
 		return MainScene.backButton.skinsPanel.GetComponent<CustomizationController>();
 	}
 
-	static string Output(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try {
-			action();
-		} finally {
-			Console.SetOut(console);
-		}
-		return output.ToString();
-	}
-
 	static Bling TopBling(BlingType.Rarity rarity, bool owned)
 	{
 		return BlingFactory.AllBling(rarity).First(b => b.type.location == BlingType.Location.Top && InventoryController.Contains(b) == owned);
@@ -132,7 +119,7 @@ public class CustomizationTests
 		Assert.Equal(SpriteManager.DEFAULT_SKIN_NAME, UserAvatarController.skinName);
 
 		Commands.Run("click skin_010_animal_cow.Select");
-		string output = Output(() => Commands.Run("alert positive"));
+		string output = HostTests.Printed("alert positive");
 		Assert.Contains("[OpenURL] market://", output);
 		Assert.True(Singleton<GameManager>.Instance.model.didShowRatingPopup);
 
@@ -147,12 +134,7 @@ public class CustomizationTests
 		CustomizationController c = Open();
 		Commands.Run("click skin_003_emoji_happy.Select");
 
-		string output = Output(() => {
-			Commands.Run("click CustomizationController.ShareAvatar");
-			Commands.Run("key Escape");
-			Commands.Run("click skins.Show");
-			Commands.Run("click CustomizationController.Load");
-		});
+		string output = HostTests.Printed("click CustomizationController.ShareAvatar", "key Escape", "click skins.Show", "click CustomizationController.Load");
 
 		AvatarController shared = c.avatarCameraController.mainAvatarController;
 		Assert.Contains("[Share] image 512x512", output);

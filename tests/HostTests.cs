@@ -26,7 +26,7 @@ public class HostTests
 	}
 
 	/// <summary>The text the commands print to the console.</summary>
-	static string Printed(params string[] commands)
+	internal static string Printed(params string[] commands)
 	{
 		TextWriter console = Console.Out;
 		var printed = new StringWriter();
