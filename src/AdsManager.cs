@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Asks AppLovin for ads. The SDK answers by name on this object, which also holds
 /// AppLovinEventListener; GameManager grants a rewarded video's reward by the type recorded here.

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using UnityEngine;
 
 /// <summary>
 /// Display names for the AI players, from the list that ships in Resources/Names.txt (one name a

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using PaperPlaneTools;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class CustomizationTests

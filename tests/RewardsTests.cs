@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using PaperPlaneTools;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class RewardsTests
