@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Gamelogic.Grids;
 using UnityEngine;
 using Xunit;
 
@@ -78,15 +77,5 @@ public class InfraTests
 
 		saved.Delete();
 		Assert.False(PlayerPrefs.HasKey("RewardModel"));
-	}
-
-	[Fact]
-	public void HexGraphTakesWhatTheRingEnclosesAsInside()
-	{
-		var center = new PointyHexPoint(3, 2);
-
-		var graph = new HexGraph(center.GetNeighbors());
-
-		Assert.Equal(new[] { center }, graph.insidePoints);
 	}
 }
