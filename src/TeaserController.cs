@@ -3,12 +3,11 @@ using DG.Tweening;
 
 /// <summary>
 /// A popup showing the avatar picture: the little one after each change of look, the big one
-/// before sharing. Each shows the texture that was just sent to ShareManager, for showSeconds.
+/// before sharing. Each shows for showSeconds.
 /// </summary>
 public class TeaserController : MonoBehaviour
 {
 	public float showSeconds = 2f;
-	public Texture2D picture;
 
 	Sequence hiding;
 
@@ -27,7 +26,6 @@ public class TeaserController : MonoBehaviour
 	/// </summary>
 	void Show()
 	{
-		picture = Singleton<ShareManager>.Instance.avatarTexture;
 		gameObject.SetActive(true);
 		if (hiding != null)
 			hiding.Kill();
