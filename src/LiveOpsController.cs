@@ -38,9 +38,10 @@ public static class LiveOpsController
     }
 
     /// <summary>
-    /// A type with no entry in the loaded model reads as null, so its flag is false.
+    /// The dictionary indexer throws when the type has no entry, so the null check below covers
+    /// only a value stored as null.
     /// </summary>
-    public static LiveOp_CoinBonus coinBonus { get { return model.liveOps.ValueAtOrDefault(LiveOp.Types.CoinBonus) as LiveOp_CoinBonus; } }
+    public static LiveOp_CoinBonus coinBonus { get { return model.liveOps[LiveOp.Types.CoinBonus] as LiveOp_CoinBonus; } }
     public static bool isCoinBonusActive
     {
         get
@@ -51,7 +52,7 @@ public static class LiveOpsController
         }
     }
 
-    public static LiveOp_IAPBonus iapBonus { get { return model.liveOps.ValueAtOrDefault(LiveOp.Types.IAPBonus) as LiveOp_IAPBonus; } }
+    public static LiveOp_IAPBonus iapBonus { get { return model.liveOps[LiveOp.Types.IAPBonus] as LiveOp_IAPBonus; } }
     public static bool isIAPBonusActive
     {
         get
@@ -62,7 +63,7 @@ public static class LiveOpsController
         }
     }
 
-    public static LiveOp_BlingBoxBonus blingBoxBonus { get { return model.liveOps.ValueAtOrDefault(LiveOp.Types.BlingBoxBonus) as LiveOp_BlingBoxBonus; } }
+    public static LiveOp_BlingBoxBonus blingBoxBonus { get { return model.liveOps[LiveOp.Types.BlingBoxBonus] as LiveOp_BlingBoxBonus; } }
     public static bool isBlingBoxBonusActive
     {
         get
@@ -73,7 +74,7 @@ public static class LiveOpsController
         }
     }
 
-    public static LiveOp_BaseSale baseSale { get { return model.liveOps.ValueAtOrDefault(LiveOp.Types.BaseSale) as LiveOp_BaseSale; } }
+    public static LiveOp_BaseSale baseSale { get { return model.liveOps[LiveOp.Types.BaseSale] as LiveOp_BaseSale; } }
     public static bool isBaseSaleActive
     {
         get
@@ -84,7 +85,7 @@ public static class LiveOpsController
         }
     }
 
-    public static LiveOp_BlingBoxSale blingBoxSale { get { return model.liveOps.ValueAtOrDefault(LiveOp.Types.BlingBoxSale) as LiveOp_BlingBoxSale; } }
+    public static LiveOp_BlingBoxSale blingBoxSale { get { return model.liveOps[LiveOp.Types.BlingBoxSale] as LiveOp_BlingBoxSale; } }
     public static bool isBlingBoxSaleActive
     {
         get

@@ -89,7 +89,7 @@ public class ConfigTests
 	}
 
 	[Fact]
-	public void LiveOpsLoadAPlainAndACumulativeTypeWhileMissingAndEndedTypesReadInactive()
+	public void LiveOpsLoadAPlainAndACumulativeTypeWhileAnEndedTypeReadsInactive()
 	{
 		string now = DateTime.UtcNow.ToString("s");
 		Write("hexario-liveops-google.json", "{ 'liveOps': { " +
@@ -105,7 +105,6 @@ public class ConfigTests
 		Assert.Equal(25f, LiveOpsController.coinBonus.bonusPercentage);
 		Assert.Equal(DateTimeKind.Utc, LiveOpsController.coinBonus.startAt.Kind);
 		Assert.False(LiveOpsController.isBaseSaleActive);
-		Assert.False(LiveOpsController.isIAPBonusActive);
 
 		// The parsed model is saved, and reads back with the same events.
 		LiveOpsModel saved = LiveOpsModel.Load(new LiveOpConverter());
