@@ -96,11 +96,6 @@ public static partial class MainScene
 		BuildCustomization();
 		BuildNews();
 		BuildRound();
-
-		// Box panels the rewards part has not wired stay closed
-		Ui.Fill(backButton);
-		foreach (GameObject bb in new[] { backButton.bbUnlockPanel, backButton.bbDeliveryPanel, backButton.bbOpenStartPanel, backButton.bbOpenViewPanel, backButton.bbOpenAcceptPanel })
-			if (bb.transform.parent == backButton.transform) bb.SetActive(false);
 		Activate();
 	}
 
