@@ -65,11 +65,6 @@ public class MapController : MonoBehaviour
 		return trailOwners.ValueAtOrDefault(point);
 	}
 
-	public IEnumerable<PointyHexPoint> Trail(PlayerController player)
-	{
-		return trails.ValueAtOrDefault(player) ?? new List<PointyHexPoint>();
-	}
-
 	public static int Distance(PointyHexPoint a, PointyHexPoint b)
 	{
 		int dx = a.X - b.X, dy = a.Y - b.Y;
@@ -78,7 +73,7 @@ public class MapController : MonoBehaviour
 
 	public Vector3 GetPosition(PointyHexPoint point)
 	{
-		return new Vector3(point.X + point.Y * 0.5f, point.Y * rowHeight, 0f) * GameSettings.cellSize;
+		return (Vector3)point.Center() * GameSettings.cellSize;
 	}
 
 	/// <summary>

@@ -453,8 +453,6 @@ public static class MissionFactory {
     /// lets the next call refresh again.
     /// </summary>
     public static void CheckRefresh() {
-        // The GameManager's missionSetRefreshed reads the flag that Refresh writes on
-        // Instance.model.
         if (Singleton<GameManager>.Instance.missionSetRefreshed) {
             return;
         }
