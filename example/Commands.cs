@@ -33,7 +33,11 @@ public static class Commands
 			if (args.Length < form.Split(' ').Count(w => !w.StartsWith("[")) - 1) throw new ArgumentException("Use " + form);
 			switch (words[0]) {
 			case "click": Click(args[0], args.Skip(1).ToArray()); break;
-			case "key": Input.Tap((KeyCode)Enum.Parse(typeof(KeyCode), args[0], true)); break;
+			case "key":
+				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), args[0], true);
+				// An open alert takes the back key, as a native dialog does; the game does not see it
+				if (key != KeyCode.Escape || !Alert.Cancel()) Input.Tap(key);
+				break;
 			case "steer": InControl.InputManager.ActiveDevice.Direction.Vector = new Vector2(Number(args[0]), Number(args[1])); break;
 			case "wait": EngineLoop.Run(Number(args[0])); break;
 			case "alert":

@@ -1,6 +1,6 @@
 // Stand-in for PaperPlaneTools' native Alert dialog (no device): a console dialog. Show prints the
 // alert and queues it; the host presses a button with Alert.Press, which runs that button's action
-// and then the dismiss action.
+// and then the dismiss action; the back key closes it with Alert.Cancel (the dismiss action only).
 using System;
 using System.Collections.Generic;
 
@@ -56,6 +56,20 @@ namespace PaperPlaneTools
 			Action action = positive ? alert.positiveAction : alert.negativeAction;
 			if (action != null)
 				action();
+			if (alert.dismissAction != null)
+				alert.dismissAction();
+			return true;
+		}
+
+		// The back key on the oldest pending alert: it closes without a button, as a native dialog
+		// does, and only the dismiss action runs; false when none is pending.
+		public static bool Cancel()
+		{
+			if (pending.Count == 0)
+				return false;
+			Alert alert = pending[0];
+			pending.RemoveAt(0);
+			Console.WriteLine("[Alert cancelled]");
 			if (alert.dismissAction != null)
 				alert.dismissAction();
 			return true;

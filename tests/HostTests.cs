@@ -60,6 +60,10 @@ public class HostTests
 		Commands.Run("click HelpUIButton.OpenControls");
 		Assert.False(back.controlsPanel.gameObject.activeSelf);
 
+		// An open confirm takes the back key itself: it closes, and the next press asks again.
+		Commands.Run("key Escape");
+		Commands.Run("key Escape");
+		Assert.Empty(Alert.pending);
 		Commands.Run("key Escape");
 		Assert.Equal("Yes, Exit", Assert.Single(Alert.pending).positiveLabel);
 		Assert.False(Commands.Run("alert positive"));
