@@ -6,19 +6,16 @@ using PaperPlaneTools;
 /// </summary>
 public class RatingManager : Singleton<RatingManager>
 {
-	public const string STORE_URL = "market://details?id=com.bririvex.hexario.google";
-
 	/// <summary>
-	/// Asks with the config's text. Rating records the answer and opens the store page, so the
-	/// skins unlock; declining leaves them locked and the next skin asks again.
+	/// Asks with the config's text. Rating records the answer, so the skins unlock; declining
+	/// leaves them locked and the next skin asks again.
 	/// </summary>
 	public void ShowSkinRatingDialog()
 	{
-		new Alert("Rate Hexar.io", Singleton<ConfigManager>.Instance.model.skinRatingDialogText)
+		new Alert("Rate us", Singleton<ConfigManager>.Instance.model.skinRatingDialogText)
 			.SetPositiveButton("Rate Now", () => {
 				Singleton<GameManager>.Instance.model.didShowRatingPopup = true;
 				Singleton<GameManager>.Instance.Save();
-				Application.OpenURL(STORE_URL);
 			})
 			.SetNegativeButton("Not Now", () => { })
 			.Show();

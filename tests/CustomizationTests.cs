@@ -132,8 +132,7 @@ public class CustomizationTests
 		Assert.Equal(SpriteManager.DEFAULT_SKIN_NAME, UserAvatarController.skinName);
 
 		Commands.Run("click skin_010_animal_cow.Select");
-		string output = Output(() => Commands.Run("alert positive"));
-		Assert.Contains("[OpenURL] market://", output);
+		Commands.Run("alert positive");
 		Assert.True(Singleton<GameManager>.Instance.model.didShowRatingPopup);
 
 		Commands.Run("click skin_010_animal_cow.Select");
