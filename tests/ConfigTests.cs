@@ -141,13 +141,13 @@ public class ConfigTests
 		MainScene.Build();
 		EngineLoop.Run(0.1f);
 		GameManagerModel model = Singleton<GameManager>.Instance.model;
-		Commands.Run("deeplink hexario://bonus?c=gb5ram5z&m=Thanks+a+lot!&e=chatbot&t=survey");
+		Commands.Run("deeplink app://bonus?c=gb5ram5z&m=Thanks+a+lot!&e=chatbot&t=survey");
 		Commands.Run("wait 1");
 		Assert.Equal("Cha-ching! Thanks a lot! Here's your bonus of 3000 coins and 300 gems!", Assert.Single(Alert.pending).message);
 		Alert.Press(true);
 
 		foreach (string code in new[] { "gb5ram5z", "unknown1" }) {
-			Commands.Run("deeplink hexario://bonus?c=" + code);
+			Commands.Run("deeplink app://bonus?c=" + code);
 			Commands.Run("wait 1");
 			Assert.Equal("Sorry, you have already claimed that code.", Assert.Single(Alert.pending).message);
 			Alert.Press(true);
