@@ -104,7 +104,7 @@ public class ConfigManager : Singleton<ConfigManager> {
         if (!isLoaded) return false;
         // news[0] is treated as the newest post. Its postDate is parsed and labelled UTC without
         // any conversion, then compared with the last read time.
-        if (model.news.Count > 0 && Singleton<GameManager>.Instance.model.lastNewsRead < System.DateTime.SpecifyKind(System.DateTime.Parse(model.news[0].postDate), System.DateTimeKind.Utc))
+        if (HasNews() && Singleton<GameManager>.Instance.model.lastNewsRead < System.DateTime.SpecifyKind(System.DateTime.Parse(model.news[0].postDate), System.DateTimeKind.Utc))
             return true;
         return false;
     }

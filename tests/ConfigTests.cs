@@ -123,6 +123,14 @@ public class ConfigTests
 		Assert.Equal("Sorry, unable to load news.", Assert.Single(articles()).message);
 		Assert.False(news.indicator1.activeSelf);
 
+		// A loaded config without news keeps the fallback, and opening it reads nothing.
+		Write("hexario-config-google.json", "{ 'coinBonus': [], 'gemBonus': [] }");
+		Singleton<ConfigManager>.Instance.UpdateConfigModel();
+		Commands.Run("click news.Show");
+		Assert.Equal("Sorry, unable to load news.", Assert.Single(articles()).message);
+		Assert.False(Singleton<ConfigManager>.Instance.HasMoreNews());
+		Commands.Run("key Escape");
+
 		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", stubsConfig);
 		Singleton<ConfigManager>.Instance.UpdateConfigModel();
 		EngineLoop.Run(0.1f);
