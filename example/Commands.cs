@@ -34,9 +34,10 @@ public static class Commands
 			switch (words[0]) {
 			case "click": Click(args[0], args.Skip(1).ToArray()); break;
 			case "key":
-				// An open alert is a native dialog over the game: keys go to it, not to the game
-				if (Alert.pending.Count > 0) Console.WriteLine("An alert is open: answer it with alert positive|negative.");
-				else Input.Tap((KeyCode)Enum.Parse(typeof(KeyCode), args[0], true));
+				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), args[0], true);
+				// An open alert is a native dialog over the game: it takes the back key, and no key reaches the game
+				if (Alert.pending.Count == 0) Input.Tap(key);
+				else if (key != KeyCode.Escape || !Alert.Cancel()) Console.WriteLine("An alert is open: answer it with alert positive|negative.");
 				break;
 			case "steer": InControl.InputManager.ActiveDevice.Direction.Vector = new Vector2(Number(args[0]), Number(args[1])); break;
 			case "wait": Wait(Number(args[0])); break;
