@@ -159,6 +159,8 @@ public class RoundTests
 	{
 		MainPlayerController main = Play(0, 1);
 		main.speed = 0f;
+		// The pool places a pill at a random point, one try a frame.
+		Commands.Run("wait 1");
 		Pill pill = UnityEngine.Object.FindObjectsOfType<Pill>().First();
 		pill.transform.position = main.headController.transform.position;
 		Commands.Run("wait 0.1");
