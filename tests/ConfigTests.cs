@@ -14,11 +14,9 @@ public class ConfigTests
 	/// </summary>
 	public ConfigTests()
 	{
-		EngineLoop.Reset();
+		TestStart.NewPlayer("config");
 		folder = Directory.CreateTempSubdirectory("config-json").FullName;
 		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", new Uri(folder + "/").AbsoluteUri);
-		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Directory.CreateTempSubdirectory("config-prefs").FullName);
-		PlayerPrefs.Reload();
 	}
 
 	static string stubsConfig { get { return new Uri(Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/config/"))).AbsoluteUri; } }

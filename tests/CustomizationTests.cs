@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using PaperPlaneTools;
 using UnityEngine;
@@ -9,10 +7,7 @@ public class CustomizationTests
 {
 	public CustomizationTests()
 	{
-		EngineLoop.Reset();
-		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", "file:///nonexistent-customization-config/");
-		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Directory.CreateTempSubdirectory("customization-prefs").FullName);
-		PlayerPrefs.Reload();
+		TestStart.NewPlayer("customization");
 	}
 
 	/// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -7,10 +6,7 @@ public class GameManagerTests
 {
 	public GameManagerTests()
 	{
-		EngineLoop.Reset();
-		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", "file:///nonexistent-gamemanager-config/");
-		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Directory.CreateTempSubdirectory("gamemanager-prefs").FullName);
-		PlayerPrefs.Reload();
+		TestStart.NewPlayer("gamemanager");
 	}
 
 	static GameManager NewGameManager()

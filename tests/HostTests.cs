@@ -12,10 +12,7 @@ public class HostTests
 {
 	public HostTests()
 	{
-		EngineLoop.Reset();
-		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", "file:///nonexistent-host-config/");
-		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Directory.CreateTempSubdirectory("host-prefs").FullName);
-		PlayerPrefs.Reload();
+		TestStart.NewPlayer("host");
 		Start();
 	}
 

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using PaperPlaneTools;
 using UnityEngine;
@@ -9,11 +8,8 @@ public class MissionsTests
 {
 	public MissionsTests()
 	{
-		EngineLoop.Reset();
+		TestStart.NewPlayer("missions");
 		Alert.pending.Clear();
-		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", "file:///nonexistent-missions-config/");
-		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Directory.CreateTempSubdirectory("missions-prefs").FullName);
-		PlayerPrefs.Reload();
 		// The ladder is static: start every test from a new user's first set.
 		MissionFactory.Reset();
 		MissionFactory.UpdateMissionSet();

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using PaperPlaneTools;
@@ -10,9 +9,7 @@ public class RewardsTests
 {
 	public RewardsTests()
 	{
-		EngineLoop.Reset();
-		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", "file:///nonexistent-rewards-config/");
-		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Directory.CreateTempSubdirectory("rewards-prefs").FullName);
+		TestStart.NewPlayer("rewards");
 		Restart();
 	}
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using PaperPlaneTools;
 using UnityEngine;
@@ -13,10 +12,7 @@ public class RoundTests
 
 	public RoundTests()
 	{
-		EngineLoop.Reset();
-		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", "file:///nonexistent-round-config/");
-		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Directory.CreateTempSubdirectory("round-prefs").FullName);
-		PlayerPrefs.Reload();
+		TestStart.NewPlayer("round");
 		MainScene.Build();
 		gameManager = Singleton<GameManager>.Instance;
 	}

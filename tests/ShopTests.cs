@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using PaperPlaneTools;
@@ -13,10 +12,7 @@ public class ShopTests
 
 	public ShopTests()
 	{
-		EngineLoop.Reset();
-		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", "file:///nonexistent-shop-config/");
-		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Directory.CreateTempSubdirectory("shop-prefs").FullName);
-		PlayerPrefs.Reload();
+		TestStart.NewPlayer("shop");
 		MainScene.Build();
 		EngineLoop.Run(0.5f);
 		Commands.Run("click shop.Show");

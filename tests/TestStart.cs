@@ -1,0 +1,17 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// A test's start as a new player: an empty scene, an empty save, and no config to load.
+/// </summary>
+static class TestStart
+{
+	public static void NewPlayer(string area)
+	{
+		EngineLoop.Reset();
+		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", "file:///nonexistent-" + area + "-config/");
+		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Directory.CreateTempSubdirectory(area + "-prefs").FullName);
+		PlayerPrefs.Reload();
+	}
+}
