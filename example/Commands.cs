@@ -45,8 +45,11 @@ public static class Commands
 				if (args[0] != "positive" && args[0] != "negative") throw new ArgumentException("Use " + form);
 				if (!Alert.Press(args[0] == "positive")) Console.WriteLine("No alert is open.");
 				break;
-			case "pause": EngineLoop.SendApplicationPause(true); break;
-			case "resume": EngineLoop.SendApplicationPause(false); break;
+			case "pause":
+			case "resume":
+				paused = words[0] == "pause";
+				EngineLoop.SendApplicationPause(paused);
+				break;
 			case "deeplink": Singleton<DeeplinkManager>.Instance.onDeeplink(args[0]); break;
 			case "show": Show(FindType(args[0]) == null ? FindObject(args[0]).transform : Find(FindType(args[0])).transform, 0); break;
 			case "quit": return false;
@@ -103,8 +106,15 @@ public static class Commands
 	/// </summary>
 	public static bool realTime;
 
+	/// <summary>An app in the background gets no frames: while paused, a wait only lets the wall-clock time pass.</summary>
+	static bool paused;
+
 	public static void Wait(float seconds)
 	{
+		if (paused) {
+			System.Threading.Thread.Sleep((int)(seconds * 1000f));
+			return;
+		}
 		if (!realTime) {
 			EngineLoop.Run(seconds);
 			return;

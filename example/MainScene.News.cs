@@ -17,7 +17,7 @@ public static partial class MainScene
 		NewsController news = Ui.Add<NewsController>(canvas, "NewsController");
 		news.articleRoot = Ui.Child(backButton.newsPanel.transform, "Articles");
 		news.indicator1 = Ui.Child(Ui.Child(backButton.mainmenuPanel.transform, "NewsButton").transform, "NewIndicator", false);
-		Transform buttons = backButton.mainmenuPanel.gameObject.GetComponentInChildren<ButtonPanelController>(true).buttonPanel.transform;
+		Transform buttons = canvas.gameObject.GetComponentInChildren<ButtonPanelController>(true).buttonPanel.transform;
 		news.indicator2 = Ui.Child(Ui.Child(buttons, "NewsButton").transform, "NewIndicator", false);
 	}
 }

@@ -33,11 +33,6 @@ public static partial class MainScene
 		halo.playerHalo.gameObject.SetActive(false);
 		halo.checkHalo.gameObject.SetActive(false);
 
-		GameObject mapCamera = Root("MapCamera");
-		mapCamera.AddComponent<Camera>();
-		gameManager.mapCameraController = mapCamera.AddComponent<MapCameraController>();
-		Ui.Fill(gameManager.mapCameraController);
-
 		gameManager.mainmenuPanel = backButton.mainmenuPanel;
 		gameManager.gameoverPanel = backButton.gameoverPanel;
 		gameManager.gameoverStatus = Ui.Add<Text>(backButton.gameoverPanel.transform, "gameoverStatus");

@@ -58,7 +58,8 @@ public static partial class MainScene
 		Transform menu = backButton.mainmenuPanel.transform;
 
 		// Small handlers
-		ButtonPanelController buttons = Ui.Add<ButtonPanelController>(menu, "ButtonPanel");
+		// Outside the main menu, which the round hides: it stays enabled to get onPlay and onGameOver
+		ButtonPanelController buttons = Ui.Add<ButtonPanelController>(canvas, "ButtonPanel");
 		Ui.Fill(buttons);
 		buttons.buttonPanel.gameObject.SetActive(false);
 		buttons.arrow.transform.eulerAngles = new Vector3(0f, 0f, -90f);

@@ -19,13 +19,13 @@ public class AdsManager : Singleton<AdsManager>
 	}
 
 	/// <summary>
-	/// Shows nothing while the config turns interstitials off. With countGames the config's start
-	/// and frequency decide: from the interstitialStartGame-th completed game on, every
-	/// interstitialFrequency-th game.
+	/// Shows nothing once the player has made a purchase (any purchase removes ads), or while the
+	/// config turns interstitials off. With countGames the config's start and frequency decide: from
+	/// the interstitialStartGame-th completed game on, every interstitialFrequency-th game.
 	/// </summary>
 	public void ShowInterstitial(AdInterstitialEventType type, bool countGames) {
 		ConfigModel config = Singleton<ConfigManager>.Instance.model;
-		if (!config.showInterstitial)
+		if (!config.showInterstitial || Singleton<GameManager>.Instance.model.didPurchase)
 			return;
 		int games = Singleton<GameManager>.Instance.model.totalGamesCompleted;
 		if (countGames && (games < config.interstitialStartGame || games % config.interstitialFrequency != 0))

@@ -34,7 +34,6 @@ public class GameManager : Singleton<GameManager>
 	public MainPlayerController mainPlayerPrefab;
 	public AIPlayerController aiPlayerPrefab;
 	public int numAIPlayers = 8;
-	public MapCameraController mapCameraController;
 	public Panel mainmenuPanel;
 	public Panel gameoverPanel;
 	public Text gameoverStatus;
@@ -249,11 +248,6 @@ public class GameManager : Singleton<GameManager>
 	#region round
 
 	/// <summary>
-	/// The map snapshot taken at the last game over.
-	/// </summary>
-	public Texture2D mapTexture { get; private set; }
-
-	/// <summary>
 	/// The Play button: the map is built anew, the main player and the AI players spawn on it at
 	/// their distances, and each starts in its homebase.
 	/// </summary>
@@ -284,15 +278,13 @@ public class GameManager : Singleton<GameManager>
 	}
 
 	/// <summary>
-	/// The main player's round has ended: the coins it earned are deposited, the map snapshot taken,
-	/// the game over panel shows why it ended, and the players leave the map.
+	/// The main player's round has ended: the coins it earned are deposited, the game over panel
+	/// shows why it ended, and the players leave the map.
 	/// </summary>
 	public void GameOver(PlayerController mainPlayer) {
 		isPlaying = false;
 		model.coins += lastCoinsAcquired;
 		Save();
-		mapCameraController.SetupMapCamera(Vector3.zero, (2 * GameSettings.mapRadius + 1) * GameSettings.cellSize);
-		mapTexture = mapCameraController.GetMapTexture();
 		pillIndicator.gameObject.SetActive(false);
 		gameoverStatus.text = string.IsNullOrEmpty(lastGameMessage) ? lastGameStatusString : lastGameMessage;
 		gameoverStats.text = string.Format("Score {0}  Blocks {1}  Kills {2}  Coins +{3}", mainPlayer.score, mainPlayer.blocks, mainPlayer.kills, lastCoinsAcquired);
@@ -310,15 +302,19 @@ public class GameManager : Singleton<GameManager>
 
 	/// <summary>
 	/// The continue choice: a rewarded video revives the main player in place, declining ends its
-	/// game.
+	/// game; closing the offer without a button (the back key) declines it too.
 	/// </summary>
 	void OfferContinue() {
+		bool watching = false;
 		new Alert("Continue?", "Watch a video to continue where you stopped, with your base.")
 			.SetPositiveButton("Watch video", () => {
-				if (!Singleton<AdsManager>.Instance.ShowRewardedVideo(AdVideoEventType.EndContinue))
+				watching = Singleton<AdsManager>.Instance.ShowRewardedVideo(AdVideoEventType.EndContinue);
+			})
+			.SetNegativeButton("No thanks")
+			.SetOnDismiss(() => {
+				if (!watching)
 					OnTerminateContinue(false);
 			})
-			.SetNegativeButton("No thanks", () => OnTerminateContinue(false))
 			.Show();
 	}
 

@@ -25,6 +25,11 @@ public class GameManagerModel : Model<GameManagerModel>
 	public bool showContinueVideo;
 	public bool missionSetRefreshed;
 
+	/// <summary>
+	/// Set by a paid purchase: any purchase removes the interstitials.
+	/// </summary>
+	public bool didPurchase;
+
 	public DateTime lastNewsRead;
 	public DateTime lastGemVideoWatched;
 	public int totalGemVideosWatched;

@@ -50,13 +50,15 @@ public class ShopManager : Singleton<ShopManager>
 	}
 
 	/// <summary>
-	/// Once paid, the pack's amount is deposited in coins or gems; else nothing is granted.
+	/// Once paid, the purchase is recorded and the pack's amount is deposited in coins or gems; else
+	/// nothing is granted.
 	/// </summary>
 	public void BuyProductID(IAPType type) {
 		BillingStore.Purchase(ProductId(type), id => {
 			bool isCoins;
 			int amount = IAPConstData.GetTotal(type, out isCoins);
 			CustomDebug.Log("Purchased " + type + ": " + amount + (isCoins ? " coins" : " gems"));
+			Singleton<GameManager>.Instance.model.didPurchase = true;
 			if (isCoins) {
 				Singleton<GameManager>.Instance.model.coins += amount;
 				Singleton<GameManager>.Instance.Save();

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public enum ForceMode2D
 	{
-		Force = 0,
 		Impulse = 1,
 	}
 
@@ -25,11 +24,10 @@ namespace UnityEngine
 	{
 		public Vector2 velocity { get; set; }
 
-		public float mass { get; set; } = 1f;
-
-		public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode = ForceMode2D.Force)
+		// An impulse of unit mass: the velocity changes by the force
+		public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode)
 		{
-			velocity += force * ((mode == ForceMode2D.Impulse ? 1f : 0.02f) / mass);
+			velocity += force;
 		}
 	}
 

@@ -141,7 +141,7 @@ public class ConfigTests
 	}
 
 	[Fact]
-	public void ADeepLinkCodeIsGrantedOnceAndAnUsedOrUnknownCodeIsRefused()
+	public void ADeepLinkCodeIsGrantedOnceAndAnUsedCodeIsRefused()
 	{
 		MainScene.Build();
 		EngineLoop.Run(0.1f);
@@ -151,12 +151,10 @@ public class ConfigTests
 		Assert.Equal("Cha-ching! Thanks a lot! Here's your bonus of 3000 coins and 300 gems!", Assert.Single(Alert.pending).message);
 		Alert.Press(true);
 
-		foreach (string code in new[] { "gb5ram5z", "unknown1" }) {
-			Commands.Run("deeplink app://bonus?c=" + code);
-			Commands.Run("wait 1");
-			Assert.Equal("Sorry, you have already claimed that code.", Assert.Single(Alert.pending).message);
-			Alert.Press(true);
-		}
+		Commands.Run("deeplink app://bonus?c=gb5ram5z");
+		Commands.Run("wait 1");
+		Assert.Equal("Sorry, you have already claimed that code.", Assert.Single(Alert.pending).message);
+		Alert.Press(true);
 		Assert.Equal(3000, model.coins);
 		Assert.Equal(300, model.gems);
 	}

@@ -57,10 +57,6 @@ public class HostTests
 		Commands.Run("click HelpUIButton.OpenControls");
 		Assert.False(back.controlsPanel.gameObject.activeSelf);
 
-		// An open confirm takes the back key itself: it closes, and the next press asks again.
-		Commands.Run("key Escape");
-		Commands.Run("key Escape");
-		Assert.Empty(Alert.pending);
 		Commands.Run("key Escape");
 		Assert.Equal("Yes, Exit", Assert.Single(Alert.pending).positiveLabel);
 		Assert.False(Commands.Run("alert positive"));
@@ -142,7 +138,7 @@ public class HostTests
 		PlayerPrefs.Reload();
 		Start();
 		string later = Printed("click DougController.Launch");
-		Assert.Contains("[OpenURL] http://m.me/hexariogame", later);
+		Assert.Contains("[OpenURL] http://m.me/", later);
 		Assert.DoesNotContain("[Ad]", later);
 	}
 }

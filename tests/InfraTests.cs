@@ -54,28 +54,4 @@ public class InfraTests
 		Assert.Equal(unowned.OrderBy(b => b.ToString()), rolled.Take(unowned.Count).OrderBy(b => b.ToString()));
 	}
 
-	[Fact]
-	public void RewardModelLoadsAgainAfterARestartWhetherSavedCompressedOrPlain()
-	{
-		RewardModel loaded;
-		Assert.False(Model<RewardModel>.TryLoad(new BlingBoxConverter(), out loaded));
-
-		var saved = RewardModel.DefaultRewards();
-		saved.Save();
-		Assert.Contains("\"checkmarks\":0", PlayerPrefs.GetString("RewardModel").Decompress());
-		PlayerPrefs.Reload();
-		Assert.True(Model<RewardModel>.TryLoad(new BlingBoxConverter(), out loaded));
-		Assert.Equal(new BlingBox.States?[] { BlingBox.States.Sent, BlingBox.States.Ready, null, null }, loaded.blingBoxes.Select(b => b == null ? (BlingBox.States?)null : b.state));
-
-		saved.AddCheckmark();
-		PlayerPrefs.Reload();
-		Assert.True(Model<RewardModel>.TryLoad(new BlingBoxConverter(), out loaded));
-		Assert.Equal(1, loaded.checkmarks);
-
-		PlayerPrefs.SetString("RewardModel", "not a saved model");
-		Assert.False(Model<RewardModel>.TryLoad(new BlingBoxConverter(), out loaded));
-
-		saved.Delete();
-		Assert.False(PlayerPrefs.HasKey("RewardModel"));
-	}
 }

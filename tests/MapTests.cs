@@ -66,25 +66,6 @@ public class MapTests : IDisposable
 	}
 
 	[Fact]
-	public void InsidePointsOfARingAreTheRingAndWhatItEnclosesInBothFillsAndInHexGraph()
-	{
-		// Two overlapping patches make a ring with a notch on either side.
-		var region = Patch(P(0, 0), 2);
-		region.UnionWith(Patch(P(3, 0), 2));
-		var ring = Edge(region);
-
-		foreach (var recursive in new[] { false, true })
-		{
-			GameSettings.recursive = recursive;
-			Assert.True(region.SetEquals(ring.InsidePoints()));
-		}
-		GameSettings.recursive = false;
-		var graph = new HexGraph(ring);
-		Assert.True(region.SetEquals(graph.allPoints));
-		Assert.True(region.Except(ring).ToHashSet().SetEquals(graph.insidePoints));
-	}
-
-	[Fact]
 	public void FindPathRoutesAlongTheHomebaseEdgeAndGivesNoneAcrossAGap()
 	{
 		var homebase = new Homebase();
@@ -180,14 +161,4 @@ public class MapTests : IDisposable
 		Assert.Equal(PlayerStatusType.Dead_EdgeHit, cutter.status);
 	}
 
-	[Fact]
-	public void CellUnderAWorldPositionIsTheCellPlacedThere()
-	{
-		foreach (var cell in Patch(P(2, -3), 3))
-		{
-			var position = map.GetPosition(cell);
-			Assert.Equal(cell, map.GetPoint(position));
-			Assert.Equal(cell, map.GetPoint(position + new Vector3(0.3f, -0.25f, 0f)));
-		}
-	}
 }

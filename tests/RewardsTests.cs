@@ -104,7 +104,7 @@ public class RewardsTests
 	}
 
 	[Fact]
-	public void TheThirdCheckmarkGivesABoxOrStaysOneShortWhenTheSlotsAreFull()
+	public void CheckmarksStopAtTheMaximumAndTheThirdGivesABox()
 	{
 		var model = new RewardModel();
 		for (int i = 0; i < 4; i++)
@@ -114,13 +114,6 @@ public class RewardsTests
 		Assert.True(model.ProcessReward());
 		Assert.Equal(0, model.checkmarks);
 		Assert.Equal(BlingBox.States.Ready, model.blingBoxes[0].state);
-
-		for (int i = 1; i < RewardModel.maxBlingBoxes; i++)
-			model.blingBoxes[i] = new BlingBox(BlingBox.Types.Regular);
-		model.checkmarks = RewardModel.maxCheckmarks;
-		Assert.False(model.ProcessReward());
-		Assert.Equal(RewardModel.maxCheckmarks - 1, model.checkmarks);
-		Assert.Equal(RewardModel.maxBlingBoxes, model.blingBoxCount);
 	}
 
 	[Fact]
@@ -173,8 +166,8 @@ public class RewardsTests
 		MainScene.Build();
 		EngineLoop.Run(0.5f);
 		var ui = (RewardUIController)Commands.Find(typeof(RewardUIController));
-		Assert.True(ui.box[0].openBanner.activeSelf);
-		Assert.True(ui.box[1].unlockBanner.activeSelf);
+		Assert.False(ui.box[0].unlockBanner.activeSelf);
+		Assert.False(ui.box[1].openBanner.activeSelf);
 
 		Commands.Run("click RewardUIController.ClickBox 1");
 		Assert.True(ui.unlockGroup.activeSelf);

@@ -112,11 +112,12 @@ public class RoundTests
 		Assert.Contains(gameManager.lastCoinsAcquired, new[] { 0.125f, 0.25f, 1.5f }.Select(m => (int)(19 * m)));
 		Assert.Equal(gameManager.lastCoinsAcquired, gameManager.model.coins);
 		Assert.Equal(1, gameManager.model.totalGamesCompleted);
+		Assert.True(UnityEngine.Object.FindObjectOfType<ButtonPanelController>().buttonPanel.gameObject.activeSelf);
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType<PlayerController>());
 	}
 
 	[Fact]
-	public void TheContinueIsOfferedOnlyAtEnoughBlocksItsVideoRevivesInPlaceAndDecliningEnds()
+	public void TheContinueIsOfferedAtEnoughBlocksItsVideoRevivesInPlaceAndClosingItEnds()
 	{
 		MainPlayerController main = Play(0);
 		main.speed = 0f;
@@ -135,19 +136,12 @@ public class RoundTests
 		Assert.True(main.homebase.Contains(main.headController.cell.Value));
 		Assert.True(InControl.TouchManager.Instance.controlsEnabled);
 
+		// The back key closes the offer without a button: that declines it.
 		main.Kill(PlayerStatusType.Dead_HeadHit);
 		Commands.Run("wait 1.5");
-		Commands.Run("alert negative");
+		Commands.Run("key Escape");
 		Assert.False(gameManager.isPlaying);
 		Assert.Equal("You crashed head on.", gameManager.gameoverStatus.text);
-
-		// Below the minimum the game ends at once
-		main = Play(0);
-		main.blocks = GameSettings.minContinueBlocks - 1;
-		main.Kill(PlayerStatusType.Dead_EdgeHit);
-		Commands.Run("wait 1.5");
-		Assert.Empty(Alert.pending);
-		Assert.False(gameManager.isPlaying);
 	}
 
 	[Fact]

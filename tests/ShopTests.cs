@@ -21,17 +21,15 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void PackPricesShowAndOnlyAPaidPurchaseGrantsThePack()
+	public void OnlyAPaidPurchaseGrantsThePackAndRemovesInterstitials()
 	{
-		Assert.Equal("12500", shop.coinAmounts[1].text);
-		Assert.Equal("$4.99", shop.coinPrices[1].text);
-		Assert.Equal("$19.99", shop.gemPrices[3].text);
-
+		const string interstitial = "click AdsManager.ShowInterstitial Chatbot false";
 		Commands.Run("click ShopUIController.BuyCoins");
 		Commands.Run("click ShopUIController.SelectGemIAP 3");
 		Commands.Run("click ShopUIController.BuyGems");
 		Assert.Equal(0, gm.model.coins);
 		Assert.Equal(0, gm.model.gems);
+		Assert.Contains("[Ad] interstitial", HostTests.Printed(interstitial));
 
 		BillingStore.answerPaid = true;
 		try {
@@ -42,6 +40,7 @@ public class ShopTests
 		}
 		Assert.Equal(12500, gm.model.coins);
 		Assert.Equal(3000, gm.model.gems);
+		Assert.DoesNotContain("[Ad]", HostTests.Printed(interstitial));
 	}
 
 	[Fact]

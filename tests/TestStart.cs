@@ -13,5 +13,7 @@ static class TestStart
 		Environment.SetEnvironmentVariable("CONFIG_JSON_LOCATION", "file:///nonexistent-" + area + "-config/");
 		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Directory.CreateTempSubdirectory(area + "-prefs").FullName);
 		PlayerPrefs.Reload();
+		// A new launch has earned no checkmark yet (a static flag that an earlier test's round leaves set)
+		typeof(RewardController).GetProperty("didEarnCheckMark").SetValue(null, false);
 	}
 }
