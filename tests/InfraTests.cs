@@ -53,5 +53,4 @@ public class InfraTests
 		Assert.Equal(5, rolled.Distinct().Count());
 		Assert.Equal(unowned.OrderBy(b => b.ToString()), rolled.Take(unowned.Count).OrderBy(b => b.ToString()));
 	}
-
 }

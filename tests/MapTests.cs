@@ -160,5 +160,4 @@ public class MapTests : IDisposable
 		Walk(cutter, P(0, 11));
 		Assert.Equal(PlayerStatusType.Dead_EdgeHit, cutter.status);
 	}
-
 }
