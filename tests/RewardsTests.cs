@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using PaperPlaneTools;
 using UnityEngine;
 using Xunit;
@@ -10,17 +9,6 @@ public class RewardsTests
 	public RewardsTests()
 	{
 		TestStart.NewPlayer("rewards");
-		Restart();
-	}
-
-	/// <summary>
-	/// A new launch: the saved prefs are read again and the controllers' cached models dropped.
-	/// </summary>
-	static void Restart()
-	{
-		PlayerPrefs.Reload();
-		foreach (Type t in new[] { typeof(RewardController), typeof(InventoryController) })
-			t.GetField("_model", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
 	static GameManagerModel user { get { return Singleton<GameManager>.Instance.model; } }
@@ -38,7 +26,7 @@ public class RewardsTests
 		Assert.False(slots[1].Open());
 		DateTime? deliveredAt = slots[1].deliveredAt;
 
-		Restart();
+		TestStart.Relaunch();
 		BlingBox box = RewardController.currentBoxInTransit;
 		Assert.Same(RewardController.model.blingBoxes[1], box);
 		Assert.Equal(deliveredAt, box.deliveredAt);
@@ -70,7 +58,7 @@ public class RewardsTests
 		Assert.Null(RewardController.model.blingBoxes[1]);
 		Assert.True(RewardController.canOpenBox);
 
-		Restart();
+		TestStart.Relaunch();
 		Assert.Equal(1, RewardController.numBlingBoxes);
 		Assert.Equal(BlingBox.States.Sent, RewardController.model.blingBoxes[0].state);
 		Assert.True(InventoryController.Contains(bling));
@@ -123,7 +111,10 @@ public class RewardsTests
 		Bling common = BlingFactory.RandomBling(BlingType.Rarity.Common);
 		Assert.Empty(InventoryController.Acquire(new[] { rare }));
 		Assert.Equal(new[] { rare }, InventoryController.Acquire(new[] { common, rare }));
+		InventoryController.Clear();
+		Assert.False(InventoryController.Contains(rare));
 
+		// The box may hold the blings above: it starts from an empty inventory
 		var box = new BlingBox(BlingBox.Types.Big, BlingBox.RewardTypes.Recipe1, true);
 		Bling[] owned = box.blings.Take(2).ToArray();
 		InventoryController.Acquire(owned);
@@ -131,10 +122,6 @@ public class RewardsTests
 		box.Open();
 		box.Accept();
 		Assert.Equal(owned.Sum(BlingFactory.GemsForBling), user.gems);
-
-		InventoryController.Clear();
-		Assert.False(InventoryController.Contains(rare));
-		Assert.Empty(InventoryController.Acquire(new[] { rare }));
 	}
 
 	[Fact]

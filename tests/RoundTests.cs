@@ -65,7 +65,8 @@ public class RoundTests
 			Assert.Equal(PlayerFSM.States.Outside, main.fsm.state);
 			Assert.True(main.timeOutside > 0f);
 			Steer(side, 0.8f);
-			Steer(d * -1f, 0.8f);
+			// Back short of the start's row, so that a base by a corner of the map keeps the loop on it
+			Steer(d * -1f, 0.6f);
 			Steer(side * -1f, 0.8f);
 
 			Assert.Equal(PlayerFSM.States.Inside, main.fsm.state);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using PaperPlaneTools;
 using UnityEngine;
 using Xunit;
@@ -65,8 +64,7 @@ public class ShopTests
 			// The game closes before the box is accepted: the next start accepts it.
 			Bling[] blings = RewardController.purchasedBlingBox.blings;
 			EngineLoop.Reset();
-			PlayerPrefs.Reload();
-			typeof(RewardController).GetField("_model", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			TestStart.Relaunch();
 			MainScene.Build();
 			EngineLoop.Run(0.1f);
 			Assert.Null(RewardController.purchasedBlingBox);
