@@ -169,7 +169,7 @@ public static class Commands
 				yield return below;
 	}
 
-	/// <summary>Prints an object and its active children with what the player would see.</summary>
+	/// <summary>Prints an object and its active, not slid-out children with what the player would see.</summary>
 	static void Show(Transform t, int depth)
 	{
 		string line = new string(' ', depth * 2) + t.gameObject.name + (t.gameObject.activeSelf ? "" : " (hidden)");
@@ -194,7 +194,7 @@ public static class Commands
 		if (!t.eulerAngles.Equals(Vector3.zero)) line += " rotation " + t.eulerAngles;
 		Console.WriteLine(line);
 		foreach (Transform child in t)
-			if (child.gameObject.activeSelf) Show(child, depth + 1);
+			if (child.gameObject.activeSelf && !(child.GetComponent<Panel>() is Panel panel && !panel.isVisible)) Show(child, depth + 1);
 	}
 
 	static string Colour(Color c)

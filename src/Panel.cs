@@ -6,11 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Panel : MonoBehaviour
 {
-	public bool isVisible { get; private set; }
-
-	void OnEnable() {
-		isVisible = true;
-	}
+	public bool isVisible { get; private set; } = true;
 
 	public void Show(bool animated = true) {
 		gameObject.SetActive(true);

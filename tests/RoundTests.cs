@@ -113,7 +113,11 @@ public class RoundTests
 		Assert.Contains(gameManager.lastCoinsAcquired, new[] { 0.125f, 0.25f, 1.5f }.Select(m => (int)(19 * m)));
 		Assert.Equal(gameManager.lastCoinsAcquired, gameManager.model.coins);
 		Assert.Equal(1, gameManager.model.totalGamesCompleted);
-		Assert.True(UnityEngine.Object.FindObjectOfType<ButtonPanelController>().buttonPanel.gameObject.activeSelf);
+		ButtonPanelController buttons = UnityEngine.Object.FindObjectOfType<ButtonPanelController>();
+		Assert.True(buttons.buttonPanel.gameObject.activeSelf);
+		Assert.False(buttons.buttonPanel.isVisible);
+		Commands.Run("click ButtonPanelController.Toggle");
+		Assert.True(buttons.buttonPanel.isVisible);
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType<PlayerController>());
 	}
 
