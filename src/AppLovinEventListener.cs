@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public class AppLovinEventListener : MonoBehaviour {
      public AppLovinEventListener() { }
+    bool rewardApproved;
     void Start () {
 	}
     
@@ -26,6 +27,7 @@ public class AppLovinEventListener : MonoBehaviour {
         else if (ev.Contains("REWARDAPPROVEDINFO"))
         {
             CustomDebug.Log("AppLovin event received: RewardApprovedInfo");
+            rewardApproved = true;
         }
         else if (ev.Contains("HIDDENREWARDED"))
         {
@@ -34,9 +36,11 @@ public class AppLovinEventListener : MonoBehaviour {
                     new System.Collections.Generic.Dictionary<string, string>() {
                { "Network", "AppLovin" },
             });
-            // The reward is granted only when the rewarded ad is hidden, not on display or
-            // approval.
-            Singleton<GameManager>.Instance.OnRewardedVideoPlay();
+            // The reward is granted only when the rewarded ad is hidden, and only if it was
+            // approved while it played.
+            if (rewardApproved)
+                Singleton<GameManager>.Instance.OnRewardedVideoPlay();
+            rewardApproved = false;
             // Loads the next rewarded ad so one is ready for the next request.
             AppLovin.LoadRewardedInterstitial();
         }

@@ -67,12 +67,14 @@ public class AvatarCameraController : MonoBehaviour
         Resources.UnloadUnusedAssets();
     }
 
-    void OnEnable()
+    // Subscribed for the component's life, not while enabled: the object is switched off after
+    // each capture, and OnPlay must still release it.
+    void Start()
     {
         GameManager.onPlay += OnPlay;
     }
 
-    void OnDisable()
+    void OnDestroy()
     {
         GameManager.onPlay -= OnPlay;
     }

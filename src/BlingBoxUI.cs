@@ -37,8 +37,8 @@ public class BlingBoxUI : MonoBehaviour
 
     /// <summary>
     /// Runs once a second through InvokeRepeating. For example, 1h 5m 30s left shows as "1h 5m",
-    /// and 4m 20s left shows as "4m 20s". Hours only reads the hours part, so a span of a day or
-    /// more with few spare hours shows as minutes.
+    /// and 4m 20s left shows as "4m 20s". A day or more counts in the hours, so 25h left shows as
+    /// "25h 0m".
     /// </summary>
     void UpdateDeliveryTime()
     {
@@ -46,8 +46,8 @@ public class BlingBoxUI : MonoBehaviour
             return;
 
         var time = deliveredAt.Value - DateTime.UtcNow;
-        if (time.Hours > 0)
-            timeText.text = time.Hours + "h " + time.Minutes + "m";
+        if (time.TotalHours >= 1)
+            timeText.text = (int)time.TotalHours + "h " + time.Minutes + "m";
         else
             timeText.text = time.Minutes + "m " + time.Seconds + "s";
     }
@@ -66,8 +66,8 @@ public class BlingBoxUI : MonoBehaviour
         // span, so only minutes are shown.
         deliveredAt = box.deliveredAt;
         var time = deliveredAt.GetValueOrDefault() - DateTime.UtcNow;
-        if (time.Hours > 0)
-            timeText.text = time.Hours + "h " + time.Minutes + "m";
+        if (time.TotalHours >= 1)
+            timeText.text = (int)time.TotalHours + "h " + time.Minutes + "m";
         else
             timeText.text = time.Minutes + "m";
         // Repeats every second, starting at once. Each call to UpdateUI starts another repeat

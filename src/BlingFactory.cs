@@ -175,10 +175,11 @@ public static class BlingFactory {
 	};
 
     /// <summary>
-    /// Built from the weights over 100 slots; initialised after blingDataConst because static
-    /// fields run in textual order, so moving this above that field would read null.
+    /// Built from the weights over 1000 slots, so the 0.5% epic weight gets whole slots;
+    /// initialised after blingDataConst because static fields run in textual order, so moving this
+    /// above that field would read null.
     /// </summary>
-    private readonly static List<BlingType.Rarity> rouletteList = blingDataConst.CreateRouletteList (100);
+    private readonly static List<BlingType.Rarity> rouletteList = blingDataConst.CreateRouletteList (1000);
 
 	/// <summary>
 	/// First value is the number of blings in the box, second the hours to open it.

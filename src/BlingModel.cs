@@ -186,7 +186,9 @@ public class BlingBoxState_Sent : BlingBoxState {
 
 	public override void Enter()
 	{
-		blings = NewBlings ().Shuffle ().ToArray (); 
+		// A box restored from the save keeps its blings; a new or reopened box rolls new ones.
+		if (blings == null || entity.didReopen)
+			blings = NewBlings ().Shuffle ().ToArray (); 
 	}
 
 	public override bool Open() {

@@ -59,8 +59,7 @@ public class BoxAnimationTest : MonoBehaviour
 	{
 		if(currentBox == null) return;
 
-		// Open waits one second through the coroutine, so a Clear in that window destroys the box
-		// the coroutine still holds.
+		// Open waits one second through the coroutine; a Clear in that window stops it.
 		StartCoroutine(Explode(currentBox, 1));
 	}
 
@@ -93,6 +92,7 @@ public class BoxAnimationTest : MonoBehaviour
 		// was never tracked and stays.
 		if(currentBox == null) return;
 
+		StopAllCoroutines();
 		Destroy(currentBox.gameObject);
 		currentBox = null;
 	}

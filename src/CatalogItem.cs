@@ -35,8 +35,8 @@ public abstract class CatalogItem<T> : CatalogItem where T : CatalogItem<T>
 
     public override bool Equals (object other)
 	{
-		// A subclass instance passed as other is never equal, even if its fields match.
-		if (other.GetType() != typeof(T))
+		// Null, or a subclass instance passed as other, is never equal, even if its fields match.
+		if (other == null || other.GetType() != typeof(T))
 			return false;
 		
 		var _other = (T)other;

@@ -125,7 +125,7 @@ public class ConfigManager : Singleton<ConfigManager> {
             // load; any others wait for a later load.
             ConfigCoinBonus bonus = coinBonuses.Where(b =>
                                             !Singleton<GameManager>.Instance.model.bonusCoinData.ContainsKey(b.message + b.coins + b.expirationDate) &&
-                                            System.DateTime.Now < System.DateTime.SpecifyKind(System.DateTime.Parse(b.expirationDate), System.DateTimeKind.Utc)
+                                            System.DateTime.UtcNow < System.DateTime.SpecifyKind(System.DateTime.Parse(b.expirationDate), System.DateTimeKind.Utc)
                                         ).FirstOrDefault();
             if (bonus != null) {
                 // The claim is saved before the coins are added. A crash between the two saves
@@ -167,7 +167,7 @@ public class ConfigManager : Singleton<ConfigManager> {
         if (gemBonuses.Count > 0) {
             ConfigGemBonus bonus = gemBonuses.Where(b =>
                                             !Singleton<GameManager>.Instance.model.bonusGemData.ContainsKey(b.message + b.gems + b.expirationDate) &&
-                                            System.DateTime.Now <
+                                            System.DateTime.UtcNow <
                                                      System.DateTime.SpecifyKind(System.DateTime.Parse(b.expirationDate), System.DateTimeKind.Utc)
                                         ).FirstOrDefault();
 

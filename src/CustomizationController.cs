@@ -313,9 +313,9 @@ public class CustomizationController : MonoBehaviour
 
 	public void SelectSkin(string name, bool showTeaser = true)
 	{
-		// A non-default skin can open the rating dialog instead; in that case the selection is
-		// abandoned and nothing changes.
-		if (!name.Equals(SpriteManager.DEFAULT_SKIN_NAME) && Singleton<ConfigManager>.Instance.isLoaded && Singleton<ConfigManager>.Instance.model.showSkinRatingDialog && !Singleton<GameManager>.Instance.model.didShowRatingPopup)
+		// Picking a non-default skin other than the saved one can open the rating dialog instead; in
+		// that case the selection is abandoned and nothing changes.
+		if (!name.Equals(SpriteManager.DEFAULT_SKIN_NAME) && !name.Equals(UserAvatarController.skinName) && Singleton<ConfigManager>.Instance.isLoaded && Singleton<ConfigManager>.Instance.model.showSkinRatingDialog && !Singleton<GameManager>.Instance.model.didShowRatingPopup)
 		{
 			AnalyticsManager.LogEvent("ClickedLockedSkins");
 			Singleton<RatingManager>.Instance.ShowSkinRatingDialog();
@@ -578,7 +578,6 @@ public class CustomizationController : MonoBehaviour
         SetupSwatches();
         ChangeColor(UserAvatarController.colorType);
 
-        // SelectSkin may stop here for the rating dialog, leaving the previous skin highlighted.
         SelectSkin(UserAvatarController.skinName);
         SelectBase(UserAvatarController.baseName);
         SelectBling(UserAvatarController.topBling, BlingType.Location.Top);

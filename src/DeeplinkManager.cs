@@ -141,11 +141,11 @@ public class DeeplinkManager : Singleton<DeeplinkManager>
 			if (singlePair.Length == 2)
 			{
 				// Deeplink has value
-				data.Add(singlePair[0], singlePair[1]);
+				data[singlePair[0]] = singlePair[1];
 			} else
 			{
 				// Deeplink doesn't have value
-				data.Add(singlePair[0], string.Empty);
+				data[singlePair[0]] = string.Empty;
 			}
 		}
 	}

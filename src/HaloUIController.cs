@@ -34,7 +34,9 @@ public class HaloUIController : MonoBehaviour {
 		// DOKill(true) completes any other tweens on this RectTransform so none of them fight the
 		// new movement.
 		haloRT.DOKill(true);
-		// Resets alpha to opaque at once, since the last popup may have ended faded out.
+		// Kills the last popup's fade and resets alpha to opaque at once, since it may have ended
+		// faded out.
+		playerHalo.DOKill();
 		playerHalo.DOFade(1f, 0f);
 		// The 0.25s delay plus 0.75s fade ends together with the 1s rise.
 		playerHalo.DOFade(0f, 0.75f).SetDelay(0.25f);
@@ -48,6 +50,7 @@ public class HaloUIController : MonoBehaviour {
 		RectTransform haloRT = checkHalo.gameObject.GetComponent<RectTransform>();
 		haloRT.anchoredPosition = new Vector2(0f, 65f);
 		haloRT.DOKill(true);
+		checkHalo.DOKill();
 		checkHalo.DOFade(1f, 0f);
 		checkHalo.DOFade(0f, 0.75f).SetDelay(0.25f);
 		checkHaloTween = haloRT.DOAnchorPos(new Vector2(0f, 165f), 1f).OnComplete(()=>checkHalo.gameObject.SetActive(false));

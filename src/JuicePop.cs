@@ -23,8 +23,8 @@ public class JuicePop : Juice {
 		// Starts at 92.5% of the original size. For example, a scale of 2 starts at 1.85.
 		gameObject.transform.localScale = new Vector3(originalScale.x * startScale, originalScale.y * startScale, originalScale.z * startScale);
 		Sequence sequence = DOTween.Sequence();
-		// DOScale(float) sets all three axes to originalScale.x. The random 0.1–0.25s lead-in
-		// staggers pops that start together.
-		sequence.Append(gameObject.transform.DOScale(originalScale.x, 0.4f).SetEase(Ease.OutElastic)).PrependInterval(delayTime);
+		// Each axis returns to its original scale. The random 0.1–0.25s lead-in staggers pops that
+		// start together.
+		sequence.Append(gameObject.transform.DOScale(originalScale, 0.4f).SetEase(Ease.OutElastic)).PrependInterval(delayTime);
 	}
 }

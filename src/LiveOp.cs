@@ -71,7 +71,7 @@ public abstract class LiveOp
     abstract public Types type { get; }
 
     [JsonIgnore]
-    public bool isActive { get { return !endAt.IsPast(); } }
+    public bool isActive { get { return startAt.IsPast() && !endAt.IsPast(); } }
     
     #endregion
 

@@ -38,10 +38,9 @@ public static class LiveOpsController
     }
 
     /// <summary>
-    /// The dictionary indexer throws when the type has no entry, so the null check below covers
-    /// only a value stored as null.
+    /// A type with no entry reads as null, so its event is not active.
     /// </summary>
-    public static LiveOp_CoinBonus coinBonus { get { return model.liveOps[LiveOp.Types.CoinBonus] as LiveOp_CoinBonus; } }
+    public static LiveOp_CoinBonus coinBonus { get { return model.liveOps.ValueAtOrDefault(LiveOp.Types.CoinBonus) as LiveOp_CoinBonus; } }
     public static bool isCoinBonusActive
     {
         get
@@ -52,7 +51,7 @@ public static class LiveOpsController
         }
     }
 
-    public static LiveOp_IAPBonus iapBonus { get { return model.liveOps[LiveOp.Types.IAPBonus] as LiveOp_IAPBonus; } }
+    public static LiveOp_IAPBonus iapBonus { get { return model.liveOps.ValueAtOrDefault(LiveOp.Types.IAPBonus) as LiveOp_IAPBonus; } }
     public static bool isIAPBonusActive
     {
         get
@@ -63,7 +62,7 @@ public static class LiveOpsController
         }
     }
 
-    public static LiveOp_BlingBoxBonus blingBoxBonus { get { return model.liveOps[LiveOp.Types.BlingBoxBonus] as LiveOp_BlingBoxBonus; } }
+    public static LiveOp_BlingBoxBonus blingBoxBonus { get { return model.liveOps.ValueAtOrDefault(LiveOp.Types.BlingBoxBonus) as LiveOp_BlingBoxBonus; } }
     public static bool isBlingBoxBonusActive
     {
         get
@@ -74,7 +73,7 @@ public static class LiveOpsController
         }
     }
 
-    public static LiveOp_BaseSale baseSale { get { return model.liveOps[LiveOp.Types.BaseSale] as LiveOp_BaseSale; } }
+    public static LiveOp_BaseSale baseSale { get { return model.liveOps.ValueAtOrDefault(LiveOp.Types.BaseSale) as LiveOp_BaseSale; } }
     public static bool isBaseSaleActive
     {
         get
@@ -85,7 +84,7 @@ public static class LiveOpsController
         }
     }
 
-    public static LiveOp_BlingBoxSale blingBoxSale { get { return model.liveOps[LiveOp.Types.BlingBoxSale] as LiveOp_BlingBoxSale; } }
+    public static LiveOp_BlingBoxSale blingBoxSale { get { return model.liveOps.ValueAtOrDefault(LiveOp.Types.BlingBoxSale) as LiveOp_BlingBoxSale; } }
     public static bool isBlingBoxSaleActive
     {
         get

@@ -57,11 +57,13 @@ public class MapCameraController : MonoBehaviour {
 		Resources.UnloadUnusedAssets();
 	}
 
-	private void OnEnable() {
+	// Subscribed for the component's life, not while enabled: the object is switched off after
+	// each snapshot, and OnPlay must still release it.
+	private void Start() {
 		GameManager.onPlay += OnPlay;
 	}
 
-	private void OnDisable() {
+	private void OnDestroy() {
 		GameManager.onPlay -= OnPlay;
 	}
 }

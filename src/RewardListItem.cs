@@ -29,7 +29,11 @@ public class RewardListItem : MonoBehaviour {
 				epic.SetActive(true);
 			}
 			// A bling already owned is marked as a duplicate and shows the gem amount its rarity
-			// is worth.
+			// is worth; the marks are cleared first, like the frames.
+			duplicate.SetActive(false);
+			banner.SetActive(false);
+			gem.SetActive(false);
+			amount.gameObject.SetActive(false);
 			if (InventoryController.Contains(_bling)) {
 				duplicate.SetActive(true);
 				banner.SetActive(true);

@@ -42,15 +42,15 @@ public class RewardUIController : MonoBehaviour
     void UpdateDeliveryTime()
     {
         if (deliveredAt == null) return;
-        // The countdown can run negative once deliveredAt has passed, and no clamp to zero is
-        // applied.
+        // The countdown stops at zero once deliveredAt has passed.
         TimeSpan timeLeft = deliveredAt.Value - DateTime.UtcNow;
+        if (timeLeft < TimeSpan.Zero)
+            timeLeft = TimeSpan.Zero;
 
-        // Days are dropped from the text. A 1d 2h wait reads "2h 0m 0s" because TimeSpan.Hours is
-        // only 0-23.
-        if (timeLeft.Hours > 0)
+        // Days count in the hours, so a 1d 2h wait reads "26h 0m 0s".
+        if (timeLeft.TotalHours >= 1)
         {
-            deliveryTimeLeft.text = timeLeft.Hours + "h " + timeLeft.Minutes + "m " + timeLeft.Seconds + "s";
+            deliveryTimeLeft.text = (int)timeLeft.TotalHours + "h " + timeLeft.Minutes + "m " + timeLeft.Seconds + "s";
         }
         else
         {
@@ -225,8 +225,9 @@ public class RewardUIController : MonoBehaviour
 		else if (currentBox.state == BlingBox.States.Opened)
 		{
             // A box already in the Opened state replays the burst straight away with no start
-            // button. skipAnimation keeps whatever value it last had.
+            // button, from its first bling.
             rewardPanel.Show(false);
+            skipAnimation = false;
             StartCoroutine(StartBoxBlast());
 		}
 

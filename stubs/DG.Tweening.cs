@@ -340,7 +340,12 @@ namespace DG.Tweening
 
 		public static Tweener DOScale(this Transform target, float endValue, float duration)
 		{
-			return To(target, () => target.localScale, v => target.localScale = v, new Vector3(endValue, endValue, endValue), duration);
+			return DOScale(target, new Vector3(endValue, endValue, endValue), duration);
+		}
+
+		public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+		{
+			return To(target, () => target.localScale, v => target.localScale = v, endValue, duration);
 		}
 	}
 

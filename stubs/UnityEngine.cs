@@ -347,6 +347,8 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
 
+		public void StopAllCoroutines() { EngineLoop.StopCoroutines(this); }
+
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.InvokeRepeating(this, methodName, time, repeatRate); }
 
 		public void CancelInvoke() { EngineLoop.CancelInvoke(this); }

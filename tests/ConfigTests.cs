@@ -87,12 +87,13 @@ public class ConfigTests
 	}
 
 	[Fact]
-	public void LiveOpsLoadAPlainAndACumulativeTypeWhileAnEndedTypeReadsInactive()
+	public void LiveOpsLoadAPlainAndACumulativeTypeWhileEndedFutureAndMissingTypesReadInactive()
 	{
 		string now = DateTime.UtcNow.ToString("s");
 		Write("hexario-liveops-google.json", "{ 'liveOps': { " +
 			"'CoinBonus': { 'type': 'CoinBonus', 'model': { 'startAt': '" + now + "', 'duration': 24, 'floatValue': 25.0 } }, " +
 			"'BaseSale': { 'type': 'BaseSale', 'model': { 'startAt': '" + DateTime.UtcNow.AddDays(-2).ToString("s") + "', 'duration': 24, 'floatValue': 10.0 } }, " +
+			"'IAPBonus': { 'type': 'IAPBonus', 'model': { 'startAt': '" + DateTime.UtcNow.AddDays(1).ToString("s") + "', 'duration': 24, 'floatValue': 10.0 } }, " +
 			"'Cumulative': { 'type': 'Cumulative', 'cumulativeType': 'Score', 'model': { 'startAt': '" + now + "', 'duration': 24, 'intValue': 5000 } } } }");
 		StartGame();
 		Singleton<ConfigManager>.Instance.UpdateLiveOps();
@@ -103,6 +104,8 @@ public class ConfigTests
 		Assert.Equal(25f, LiveOpsController.coinBonus.bonusPercentage);
 		Assert.Equal(DateTimeKind.Utc, LiveOpsController.coinBonus.startAt.Kind);
 		Assert.False(LiveOpsController.isBaseSaleActive);
+		Assert.False(LiveOpsController.isIAPBonusActive);
+		Assert.False(LiveOpsController.isBlingBoxSaleActive);
 
 		// The parsed model is saved, and reads back with the same events.
 		LiveOpsModel saved = LiveOpsModel.Load(new LiveOpConverter());

@@ -83,6 +83,9 @@ public class GameManagerTests
 			gm.lastMissionReward = 9;
 			ads.ShowRewardedVideo(AdVideoEventType.MissionDouble);
 			EngineLoop.Step(0.1f);
+			// A video closed before its reward was approved pays nothing
+			ads.gameObject.SendMessage("onAppLovinEventReceived", "DISPLAYEDREWARDED");
+			ads.gameObject.SendMessage("onAppLovinEventReceived", "HIDDENREWARDED");
 			ads.ShowRewardedVideo(AdVideoEventType.EndContinue);
 			EngineLoop.Step(0.1f);
 			ads.ShowRewardedVideo(AdVideoEventType.BoxReopen);

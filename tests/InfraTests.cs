@@ -24,9 +24,11 @@ public class InfraTests
 	[Fact]
 	public void RandomRarityRollsEveryRarityCommonMostOften()
 	{
-		var counts = Enumerable.Range(0, 3000).Select(i => BlingFactory.RandomRarity()).GroupBy(r => r).ToDictionary(g => g.Key, g => g.Count());
+		var counts = Enumerable.Range(0, 40000).Select(i => BlingFactory.RandomRarity()).GroupBy(r => r).ToDictionary(g => g.Key, g => g.Count());
 
 		Assert.True(counts.ContainsKey(BlingType.Rarity.Epic));
+		// Epic's weight is 0.5% (200 of 40000), not a whole slot of a hundred (400)
+		Assert.True(counts[BlingType.Rarity.Epic] < 300);
 		Assert.True(counts[BlingType.Rarity.Common] > counts[BlingType.Rarity.Rare]);
 		Assert.True(counts[BlingType.Rarity.Rare] > counts[BlingType.Rarity.Epic]);
 	}

@@ -18,6 +18,7 @@ public class RewardsTests
 	{
 		BlingBox[] slots = RewardController.model.blingBoxes;
 		Assert.Equal(BlingBox.States.Sent, slots[0].state);
+		Bling[] firstBlings = slots[0].blings;
 		Assert.Equal(BlingBox.States.Ready, slots[1].state);
 		Assert.Null(slots[2]);
 
@@ -27,6 +28,7 @@ public class RewardsTests
 		DateTime? deliveredAt = slots[1].deliveredAt;
 
 		TestStart.Relaunch();
+		Assert.Equal(firstBlings, RewardController.model.blingBoxes[0].blings);
 		BlingBox box = RewardController.currentBoxInTransit;
 		Assert.Same(RewardController.model.blingBoxes[1], box);
 		Assert.Equal(deliveredAt, box.deliveredAt);
@@ -161,6 +163,9 @@ public class RewardsTests
 		Commands.Run("click RewardUIController.Unlock");
 		Assert.True(ui.deliveryGroup.activeSelf);
 		Assert.True(ui.box[1].ffBanner.activeSelf);
+		RewardController.model.blingBoxes[1].ReduceTime(-24 * 60);
+		Commands.Run("click RewardUIController.UpdateUI");
+		Assert.StartsWith("27h 59m", ui.box[1].timeText.text);
 		Assert.Contains(Alert.pending, a => a.message == "Do you want to know when your bling box is ready to open?");
 		Alert.Press(true);
 		Singleton<ReminderManager>.Instance.ReminderPopup("Again?");

@@ -391,8 +391,10 @@ namespace Gamelogic.Grids.Hexario {
                 return;
             }
 
-            // Existing children are destroyed, but cells still in the pool or active table are not
-            // cleared here. Only Reset replaces those collections.
+            // Existing children are destroyed, so the pool and the active table that hold them are
+            // replaced too.
+            cellPoolingQueue = new Queue<TileCell>();
+            activeCells = new LookupTable<TPoint, TileCell>();
             DestroyChildren();
 
             foreach (var point in GetMainCameraViewportPoints(resetCamRefPoints: false)) {
