@@ -39,8 +39,7 @@ public abstract class CatalogItem<T> : CatalogItem where T : CatalogItem<T>
 		if (other == null || other.GetType() != typeof(T))
 			return false;
 		
-		var _other = (T)other;
-		return Equals(_other);
+		return Equals((T)other);
 	}
 	
 	public override int GetHashCode()

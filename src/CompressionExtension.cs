@@ -13,22 +13,20 @@ public static class CompressionExtension
         if (obj == null)
             return null;
 
-        string JSON = Newtonsoft.Json.JsonConvert.SerializeObject(obj);
-        string JSON_B_CLZF_Info_1 = Compress(JSON);
-        return JSON_B_CLZF_Info_1;
+        string json = Newtonsoft.Json.JsonConvert.SerializeObject(obj);
+        return Compress(json);
     }
 
     /// <summary>
     /// A null or empty input gives null, not an exception.
     /// </summary>
-    public static T DecompressObject<T>(this string JSON_Compressed, Newtonsoft.Json.JsonConverter converter) where T : class
+    public static T DecompressObject<T>(this string compressed, Newtonsoft.Json.JsonConverter converter) where T : class
     {
-        if (JSON_Compressed.IsNullOrEmpty())
+        if (compressed.IsNullOrEmpty())
             return null;
 
-        string JSON = Decompress(JSON_Compressed);
-        T ret = JSON.DeserializeObject<T>(converter);
-        return ret;
+        string json = Decompress(compressed);
+        return json.DeserializeObject<T>(converter);
     }
 
     /// <summary>
@@ -40,21 +38,19 @@ public static class CompressionExtension
         if (str == null)
             return null;
 
-        byte[] b = Encoding.UTF8.GetBytes(str);
-        byte[] uncompressed_b = CLZF2.Compress(b);
-        string str_b_clzf = System.Convert.ToBase64String(uncompressed_b);
-        return str_b_clzf;
+        byte[] bytes = Encoding.UTF8.GetBytes(str);
+        byte[] compressed = CLZF2.Compress(bytes);
+        return System.Convert.ToBase64String(compressed);
     }
 
-    public static string Decompress(this string str_b_clzf_s)
+    public static string Decompress(this string base64)
     {
-        if (str_b_clzf_s.IsNullOrEmpty())
+        if (base64.IsNullOrEmpty())
             return null;
 
         // The input must be Base64 text, or Convert throws FormatException.
-        byte[] uncompressed_b2 = System.Convert.FromBase64String(str_b_clzf_s);
-        byte[] b2 = CLZF2.Decompress(uncompressed_b2);
-        string str = Encoding.UTF8.GetString(b2);
-        return str;
+        byte[] compressed = System.Convert.FromBase64String(base64);
+        byte[] bytes = CLZF2.Decompress(compressed);
+        return Encoding.UTF8.GetString(bytes);
     }
 }
