@@ -22,10 +22,10 @@ public static class AdInterstitialEventConst
 		}
 	};
 
-	public static string PlacementForType(AdInterstitialEventType placement)
+	public static string PlacementForType(AdInterstitialEventType type)
 	{
 		// Throws KeyNotFoundException for any event type without an entry, so each new enum value
 		// needs a row here.
-		return placementData[placement];
+		return placementData[type];
 	}
 }

@@ -54,10 +54,10 @@ public static class AdVideoEventConst
 		}
 	};
 
-	public static string PlacementForType(AdVideoEventType placement)
+	public static string PlacementForType(AdVideoEventType type)
 	{
 		// The indexer throws KeyNotFoundException when an event type has no entry, so adding an
 		// AdVideoEventType value requires adding it to placementData too.
-		return placementData[placement];
+		return placementData[type];
 	}
 }
