@@ -49,8 +49,8 @@ public abstract class SearchNode<T> : ISearchNode where T : SearchNode<T>
         this.isPath = false;
         // A negative value marks the estimate as not yet computed; a distance is never below zero.
         this._estimate = -1f;
-        this.fParent = (T)null;
-        this.bParent = (T)null;
+        this.fParent = null;
+        this.bParent = null;
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ public abstract class SearchNode<T> : ISearchNode where T : SearchNode<T>
             // before the node is first compared. Changing destNode after that read does not change
             // the stored value.
             if (this._estimate < 0.0f)
-                this._estimate = SearchNode<T>.heuristicStrategy.Distance((ISearchNode)this, (ISearchNode)this.destNode);
+                this._estimate = heuristicStrategy.Distance(this, this.destNode);
             return this._estimate;
         }
     }
@@ -111,7 +111,7 @@ public abstract class SearchNode<T> : ISearchNode where T : SearchNode<T>
         get
         {
             // Valid because T is required to be the node's own subclass.
-            return (object)this as T;
+            return this as T;
         }
     }
 
@@ -123,33 +123,33 @@ public abstract class SearchNode<T> : ISearchNode where T : SearchNode<T>
     /// <returns>the list of the nodes in the path</returns>
     public List<T> Trace(bool forward = true)
     {
-        List<T> pth = new List<T>();
+        List<T> path = new List<T>();
         // When tracing forward, we need to add current node to the tail of the path,
         // so we process the current node after bulding the front of the tail.
         if (forward)
         {
             this.isPath = true;
-            if (this.fParent == (T)null)
+            if (this.fParent == null)
                 return new List<T> { this.self };
             // Linking the parent back to this node lets the same chain be walked in the other
             // direction afterwards.
             fParent.bParent = this.self;
-            pth.AddRange(fParent.Trace(forward));
+            path.AddRange(fParent.Trace(forward));
             // This node is added after its ancestors, so the list runs from the start of the chain
             // to this node.
-            pth.Add(self);
+            path.Add(self);
         }
         else
         {
             this.isPath = true;
-            if (this.bParent == (T)null)
+            if (this.bParent == null)
                 return new List<T> { this.self };
             // Mirrors the forward case. This node comes first, followed by its backward ancestors.
             bParent.fParent = this.self;
-            pth.Add(self);
-            pth.AddRange(bParent.Trace(forward));
+            path.Add(self);
+            path.AddRange(bParent.Trace(forward));
         }
 
-        return pth;
+        return path;
     }
 }

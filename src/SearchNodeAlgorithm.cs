@@ -34,10 +34,10 @@ public static class SearchNodeAlgorithm<T> where T : SearchNode<T>
     /// </summary>
     private static void Clear()
     {
-        SearchNodeAlgorithm<T>.fOpen.Clear();
-        SearchNodeAlgorithm<T>.bOpen.Clear();
-        SearchNodeAlgorithm<T>.fClosed.Clear();
-        SearchNodeAlgorithm<T>.bClosed.Clear();
+        fOpen.Clear();
+        bOpen.Clear();
+        fClosed.Clear();
+        bClosed.Clear();
     }
 
     /// <summary>
@@ -60,11 +60,11 @@ public static class SearchNodeAlgorithm<T> where T : SearchNode<T>
         endNode.destNode = startNode;
 
         // Clearing here discards anything a previous or aborted search left behind.
-        SearchNodeAlgorithm<T>.Clear();
+        Clear();
 
         // queues start and end state into OPEN set
-        SearchNodeAlgorithm<T>.fOpen.Add(startNode);
-        SearchNodeAlgorithm<T>.bOpen.Add(endNode);
+        fOpen.Add(startNode);
+        bOpen.Add(endNode);
 
         // initialize the path list.
         IEnumerable<T> path = new T[0];
@@ -73,88 +73,88 @@ public static class SearchNodeAlgorithm<T> where T : SearchNode<T>
         {
             // extract the first available state from OPEN set (root in min heap), which has the best 
             // heuristic estimation.
-            T node = SearchNodeAlgorithm<T>.fOpen.RemoveRoot();
+            T fNode = fOpen.RemoveRoot();
             // Both searches advance one node per iteration.
-            T endNode2 = SearchNodeAlgorithm<T>.bOpen.RemoveRoot();
+            T bNode = bOpen.RemoveRoot();
 
             // checked if the node is the destination
-            if (node == endNode)
+            if (fNode == endNode)
             {
                 // Returns the path from the forward tracing.
-                path = node.Trace();
+                path = fNode.Trace();
                 // The forward search reached the end on its own, so the forward parents alone form
                 // the whole path.
                 break;
             }
             // checked if the node is the start node of the other end.
-            if (endNode2 == startNode)
+            if (bNode == startNode)
             {
                 // Returns the path from the backward tracing.
-                path = endNode2.Trace(false);
+                path = bNode.Trace(false);
                 break;
             }
 
             // enqueues all neighbors of the current state, order by 
             // heuristic estimation
-            foreach (T nbr in node.neighbors.Except(fClosed).Except(fOpen))
+            foreach (T nbr in fNode.neighbors.Except(fClosed).Except(fOpen))
             {
                 // the end destination might be different from the end param in the second 
                 // and subsequent iteration, so we need to update it manually.
-                nbr.destNode = endNode2;
+                nbr.destNode = bNode;
                 // the statement tells which node is the parent node.
-                nbr.fParent = node;
+                nbr.fParent = fNode;
                 // delegates to the BinaryHeap<T> instance fOpen for
                 // further queuing and sorting, based on the return 
                 // value of Compare() between two elements in the collection.
-                SearchNodeAlgorithm<T>.fOpen.Add(nbr);
+                fOpen.Add(nbr);
             }
 
             // added neighbors at the other end
-            foreach (T nbr in endNode2.neighbors.Except(bClosed).Except(bOpen))
+            foreach (T nbr in bNode.neighbors.Except(bClosed).Except(bOpen))
             {
                 // the end destination might be different from the end param in the second 
                 // and subsequent iteration, so we need to update it manually too.
-                nbr.destNode = node;
+                nbr.destNode = fNode;
                 // the statement tells which node is the parent node.
-                nbr.bParent = endNode2;
+                nbr.bParent = bNode;
                 // queue the neighbors into the open set at the other 
                 // end, just like the piece of code above. 
-                SearchNodeAlgorithm<T>.bOpen.Add(nbr);
+                bOpen.Add(nbr);
             }
 
             // current state is fully handled
             // we add it to the closed set.
-            SearchNodeAlgorithm<T>.fClosed.Add(node);
+            fClosed.Add(fNode);
             // Both nodes are closed before the meeting test, so a node can also match itself in
             // the other set.
-            SearchNodeAlgorithm<T>.bClosed.Add(endNode2);
+            bClosed.Add(bNode);
 
             // Checks if either search has hit a node in the closed set of the other search by checking whether the HashSets contain the current node.
-            bool flag = SearchNodeAlgorithm<T>.bClosed.Contains(node);
-            bool flag2 = SearchNodeAlgorithm<T>.fClosed.Contains(endNode2);
-            if (flag || flag2)
+            bool fNodeClosedBackward = bClosed.Contains(fNode);
+            bool bNodeClosedForward = fClosed.Contains(bNode);
+            if (fNodeClosedBackward || bNodeClosedForward)
             {
                 // The node was already closed by the backward search, so its bParent continues the
                 // route. The node is traced once, on the forward side.
-                if (flag) endNode2 = node.bParent;
+                if (fNodeClosedBackward) bNode = fNode.bParent;
                 else
                 {
                     // Symmetric to the branch above: the forward parent of the backward node
                     // continues the route.
-                    node = endNode2.fParent;
+                    fNode = bNode.fParent;
                 }
 
                 // traces the forward and backward pathes and combines them
                 // into one single list.
-                path = node.Trace().Concat(endNode2.Trace(false)).ToArray();
+                path = fNode.Trace().Concat(bNode.Trace(false)).ToArray();
                 break;
             }
             // we've reached the end if either OPEN set is empty.
-        } while (SearchNodeAlgorithm<T>.fOpen.Count > 0 && SearchNodeAlgorithm<T>.bOpen.Count > 0);
+        } while (fOpen.Count > 0 && bOpen.Count > 0);
 
         // Emptying the sets afterwards keeps the static collections from holding on to this
         // search's nodes.
-        SearchNodeAlgorithm<T>.Clear();
+        Clear();
 
         // return the path, which might be empty.
         return path;
