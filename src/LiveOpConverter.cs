@@ -10,11 +10,11 @@ public class LiveOpConverter : JsonCreationConverter<LiveOp>
     /// </summary>
     protected override LiveOp Create(Type objectType, JObject jObject)
     {
-        LiveOp.Model model = JObjectExtension.ToObject<LiveOp.Model>(jObject, "model", null);
-        LiveOp.Types liveOpType = JObjectExtension.ToObject<LiveOp.Types>(jObject, "type", null);
+        LiveOp.Model model = jObject.ToObject<LiveOp.Model>("model");
+        LiveOp.Types liveOpType = jObject.ToObject<LiveOp.Types>("type");
         // This read supplies None for events that have no cumulative type.
-        LiveOpCumulative.Types cumulativeType = JObjectExtension.ToObject<LiveOpCumulative.Types>(jObject, "cumulativeType", null);
-        model.startAt = System.DateTime.SpecifyKind(model.startAt, System.DateTimeKind.Utc);
+        LiveOpCumulative.Types cumulativeType = jObject.ToObject<LiveOpCumulative.Types>("cumulativeType");
+        model.startAt = DateTime.SpecifyKind(model.startAt, DateTimeKind.Utc);
 
         if (cumulativeType == LiveOpCumulative.Types.None)
             return LiveOpFactory.Create(liveOpType, model);

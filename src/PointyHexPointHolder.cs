@@ -31,7 +31,7 @@ public class PointyHexPointHolder
 #region Object overrides
   public override bool Equals(object obj)
   {
-    return ExtensionMethods.TypeCheck<PointyHexPointHolder>(this, obj, (other) => X == other.X && Y == other.Y);
+    return this.TypeCheck(obj, (other) => X == other.X && Y == other.Y);
   }
   
   public override int GetHashCode()

@@ -101,7 +101,7 @@ public static class UserAvatarController
     {
         get
         {
-            return SpriteManagerExtension.SkinSprite(skinName, true);
+            return skinName.SkinSprite(true);
         }
     }
     public static UnityEngine.Color arrowColor
@@ -141,7 +141,7 @@ public static class UserAvatarController
     {
         get
         {
-            return SpriteManagerExtension.BaseSprite(baseName, true);
+            return baseName.BaseSprite(true);
         }
     }
 
