@@ -77,7 +77,7 @@ public class BlingBoxTest : MonoBehaviour
 		if (blingbox.blings == null) {
 			textBlings.text = null;
 		} else {
-			textBlings.text = blingbox.blings.Select (b => string.Format ("{0}-{1}-{2}-{3}", b.type.rarity, b.type.location, b.colorType, b.type.spriteName)).ToString ("\n"); ;
+			textBlings.text = blingbox.blings.Select (b => string.Format ("{0}-{1}-{2}-{3}", b.type.rarity, b.type.location, b.colorType, b.type.spriteName)).ToString ("\n");
 		}
 
 		textDidReopen.text = blingbox.didReopen.ToString();

@@ -32,7 +32,7 @@ public class BoxAnimationTest : MonoBehaviour
 			prefab = prefabBlingBoxBigazz;
 
 		GameObject newBox = GameObject.Instantiate(prefab);
-		newBox.gameObject.transform.SetParent(root.transform);
+		newBox.transform.SetParent(root.transform);
 		newBox.transform.localScale = Vector3.one;
 		newBox.transform.localPosition = Vector3.zero;
 
