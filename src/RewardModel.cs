@@ -61,7 +61,7 @@ public class RewardModel : Model<RewardModel>
 			{
 				blingBoxes[idx] = new BlingBox(BlingBox.Types.Regular, BlingBox.RewardTypes.None, false);
 				AnalyticsManager.LogEvent("BlingBoxRewarded", new Dictionary<string, string>{{"Type", BlingBox.Types.Regular.ToString()}});
-				AnalyticsManager.LogGAEvent("BlingBoxRewarded", 0);
+				AnalyticsManager.LogGAEvent("BlingBoxRewarded", (int)BlingBox.Types.Regular);
 				return true;
 			}
 		}

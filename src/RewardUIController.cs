@@ -67,7 +67,7 @@ public class RewardUIController : MonoBehaviour
     {
         // Three checkmark slots. When a checkmark was just earned, only the first numCheckMarks -
         // 1 are shown at once, because the newest one appears through the delayed bounce below.
-        for (int ii = 0; ii < 3; ++ii)
+        for (int ii = 0; ii < RewardModel.maxCheckmarks; ++ii)
         {
             if (RewardController.didEarnCheckMark)
             {
@@ -99,7 +99,7 @@ public class RewardUIController : MonoBehaviour
             float scaleModifier = 0.8f;
             // This assumes numCheckMarks is at least 1 whenever didEarnCheckMark is set. With 0
             // the index would be -1.
-            GameObject checkObject = checkmarks[RewardController.numCheckMarks - 1].gameObject;
+            GameObject checkObject = checkmarks[RewardController.numCheckMarks - 1];
             Vector3 scale = checkObject.transform.localScale;
 
             // The sequence waits 2s, then shows the check, snaps it to 80% scale, and bounces it
@@ -116,7 +116,7 @@ public class RewardUIController : MonoBehaviour
 
         // The third checkmark triggers ProcessReward. The alert shows only when that call returns
         // false, which the alert text ties to having no free box slot.
-        if (RewardController.numCheckMarks == 3)
+        if (RewardController.numCheckMarks == RewardModel.maxCheckmarks)
         {
             if (RewardController.ProcessReward() == true)
             {
@@ -253,8 +253,8 @@ public class RewardUIController : MonoBehaviour
 
 		// Scale and position are reset after parenting, so the clone sits at the centre of boxRoot
 		// at unit scale whatever the prefab's own transform is.
-		GameObject clone = Instantiate (prefab) as GameObject;
-		clone.gameObject.transform.SetParent (boxRoot.transform);
+		GameObject clone = Instantiate (prefab);
+		clone.transform.SetParent (boxRoot.transform);
 		clone.transform.localScale = Vector3.one;
 		clone.transform.localPosition = Vector3.zero;
 		BlingBoxAnimUI bb = clone.GetComponent<BlingBoxAnimUI> ();
@@ -426,11 +426,11 @@ public class RewardUIController : MonoBehaviour
 
 		for (int i = 0;i < currentBox.numberOfBlings; ++i) {
 			Bling bling = currentBox.blings[i];
-			GameObject blingObject = Instantiate(burstPrefab) as GameObject;
+			GameObject blingObject = Instantiate(burstPrefab);
 			BurstItemUI bItem = blingObject.GetComponent<BurstItemUI>();
 			if (bItem) {
 				bItem.bling = bling;
-				blingObject.gameObject.transform.SetParent (burstRoot.transform);
+				blingObject.transform.SetParent (burstRoot.transform);
 				blingObject.transform.localScale = Vector3.one * 1.25f;
 				blingObject.transform.localPosition = Vector3.zero;
 				RectTransform rect = blingObject.GetComponent<RectTransform>();
@@ -467,21 +467,20 @@ public class RewardUIController : MonoBehaviour
 	{
 		// Sorts by rarity in ascending order and then reverses, so the rarest items are listed
 		// first.
-		IEnumerable<Bling> reversedBlings = currentBox.blings.OrderBy(x => x.type.rarity).Select(x => x).Reverse();
+		IEnumerable<Bling> reversedBlings = currentBox.blings.OrderBy(x => x.type.rarity).Reverse();
 
-		foreach (Bling bling in reversedBlings.Select(x => x)) {
-			GameObject burstClone = Instantiate (rewardPrefab) as GameObject;
-			RewardListItem rli = burstClone.GetComponent<RewardListItem> ();
-			if (rli) {
-				rli.bling = bling;
+		foreach (Bling bling in reversedBlings) {
+			GameObject rewardClone = Instantiate (rewardPrefab);
+			RewardListItem rewardItem = rewardClone.GetComponent<RewardListItem> ();
+			if (rewardItem) {
+				rewardItem.bling = bling;
                 // Sprites load from Resources/Bling by spriteName. If the load fails, the result
                 // is null and the image is left with no sprite.
-                Sprite sprit = Resources.Load("Bling/" + bling.type.spriteName, typeof(Sprite)) as Sprite;
-                rli.blingBG.sprite = sprit;
-                rli.blingBG.color = ColorDataConst.ColorForType(bling.colorType);
-				burstClone.gameObject.transform.SetParent(rewardRoot.transform);
-				burstClone.transform.localScale = Vector3.one;
-				burstClone.transform.localPosition = Vector3.zero;
+                rewardItem.blingBG.sprite = Resources.Load("Bling/" + bling.type.spriteName, typeof(Sprite)) as Sprite;
+                rewardItem.blingBG.color = ColorDataConst.ColorForType(bling.colorType);
+				rewardClone.transform.SetParent(rewardRoot.transform);
+				rewardClone.transform.localScale = Vector3.one;
+				rewardClone.transform.localPosition = Vector3.zero;
 			}
 		}
 
