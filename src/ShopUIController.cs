@@ -80,7 +80,6 @@ public class ShopUIController : MonoBehaviour
         gemPrices[3].text = ShopManager.Instance.GetProductPrice(IAPType.Gems4).ToString();
         gemPrices[4].text = ShopManager.Instance.GetProductPrice(IAPType.Gems5).ToString();
     }
-    #region emn
 
     void OnEnable()
     {
@@ -283,5 +282,4 @@ public class ShopUIController : MonoBehaviour
         else
             videoIndicator.SetActive(false);
     }
-    #endregion
 }
