@@ -135,9 +135,9 @@ public class MissionUIController : MonoBehaviour {
 			}
 			// For example, 2 of 3 missions done gives a bar at 0.667 and "66.7" with the complete
 			// text.
-			float m1 = (float)completedMissions / (float)set.missions.Count();
-			missionsBar.fillAmount = m1;
-			missionsPercentComplete.text = (100f * m1).ToString("N1") + LocalizationManager.GetTranslation("missions/complete");
+			float completedFraction = (float)completedMissions / set.missions.Count();
+			missionsBar.fillAmount = completedFraction;
+			missionsPercentComplete.text = (100f * completedFraction).ToString("N1") + LocalizationManager.GetTranslation("missions/complete");
 			if (set.completed) {
 				missionsClaimReward.SetActive(true);
 			} else {
@@ -151,7 +151,7 @@ public class MissionUIController : MonoBehaviour {
 		int reward = MissionFactory.Claim();
 		MissionFactory.UpdateMissionSet();
 		// The reported balance adds the reward because the deposit only happens on the next line.
-		AnalyticsEvent.CurrencyAcquired("gems", AcquisitionType.Soft, AcquisitionSource.Earned, (float)reward, (float)(Singleton<GameManager>.Instance.model.gems + reward), (string)null, (string)null, 1, (System.Collections.Generic.IDictionary<string, object>)null);
+		AnalyticsEvent.CurrencyAcquired("gems", AcquisitionType.Soft, AcquisitionSource.Earned, reward, Singleton<GameManager>.Instance.model.gems + reward, null, null, 1);
 		Singleton<GameManager>.Instance.DepositGems(reward, 0f, "missionset", false);
 		Singleton<GameManager>.Instance.lastMissionReward = reward;
 		missionsDoubleReward.SetActive(true);
@@ -193,10 +193,9 @@ public class MissionUIController : MonoBehaviour {
 			new PaperPlaneTools.Alert(LocalizationManager.GetTranslation("alert/skipmission"), message)
 				.SetPositiveButton(LocalizationManager.GetTranslation("alert/yes"), () => {
 					Singleton<GameManager>.Instance.SpendCoins(currentMissionSet.skip, "mission_skip", "default");
-					int num = missionNum;
 					// missionNum is cast straight to MissionId to find the mission in the set
 					// captured when the dialog opened.
-					Mission mission = currentMissionSet.missionData[(MissionId)num];
+					Mission mission = currentMissionSet.missionData[(MissionId)missionNum];
 					mission.ForceComplete();
 					AnalyticsManager.LogEvent("SkipMission", new System.Collections.Generic.Dictionary<string, object>() {
 						{ "Id", mission.id },
