@@ -457,11 +457,11 @@ public class CustomizationController : MonoBehaviour
             }
 
             // bling items
-            var o = _loadedBling[location].OrderBy(x => x.Key.type.rarity)
+            var sortedBlings = _loadedBling[location].OrderBy(x => x.Key.type.rarity)
                                         .Select(x => x.Key)
                                         .Reverse();
             
-            foreach (Bling b in o)
+            foreach (Bling b in sortedBlings)
             {
                 GameObject newBlingGO = Object.Instantiate(blingPrefab);
                 newBlingGO.name = b.type.spriteName;

@@ -62,8 +62,8 @@ public class Explosion : MonoBehaviour
                 Vector2 enemyPos = col.gameObject.transform.position; //get pos of enemy
                 Vector2 explosionPos = gameObject.transform.position;
 
-                var distance = (enemyPos - explosionPos).normalized; // normalize
-                var finalForce = distance * explosion_force; //calculate final force
+                var direction = (enemyPos - explosionPos).normalized; // normalize
+                var finalForce = direction * explosion_force; //calculate final force
                 // Only vertical push is kept; bodies are shoved straight up or down, never
                 // sideways.
                 finalForce.x = 0;

@@ -100,21 +100,21 @@ public static class HexGraphExtension
         var minPoint = new PointyHexPoint(minX - 1, minY - 1);
         var height = maxPoint.Y - minPoint.Y + 1;
         var width = maxPoint.X - minPoint.X + 1;
-        GraphNodeState[,] dataRoot = new GraphNodeState[height, width];
+        GraphNodeState[,] cellStates = new GraphNodeState[height, width];
         foreach (var point in edgePoints)
         {
-            dataRoot[point.Y - minPoint.Y, point.X - minPoint.X] = GraphNodeState.Edge;
+            cellStates[point.Y - minPoint.Y, point.X - minPoint.X] = GraphNodeState.Edge;
         }
         // The seed corner is marked first because the fill only marks its neighbours, never the
         // start cell.
-        dataRoot[height - 1, width - 1] = GraphNodeState.Outside;
+        cellStates[height - 1, width - 1] = GraphNodeState.Outside;
         if (GameSettings.recursive)
         {
             SpawnHexGraphNodeState(maxPoint, (outsidePoint) =>
             {
                 int x = outsidePoint.X - minPoint.X;
                 int y = outsidePoint.Y - minPoint.Y;
-                dataRoot[y, x] = GraphNodeState.Outside;
+                cellStates[y, x] = GraphNodeState.Outside;
             }, (lookupPoint) =>
             {
                 int x = lookupPoint.X - minPoint.X;
@@ -126,7 +126,7 @@ public static class HexGraphExtension
                 }
                 else
                 {
-                    return dataRoot[y, x];
+                    return cellStates[y, x];
                 }
             });
         }
@@ -136,7 +136,7 @@ public static class HexGraphExtension
             {
                 int x = outsidePoint.X - minPoint.X;
                 int y = outsidePoint.Y - minPoint.Y;
-                dataRoot[y, x] = GraphNodeState.Outside;
+                cellStates[y, x] = GraphNodeState.Outside;
             }, (lookupPoint) =>
             {
                 int x = lookupPoint.X - minPoint.X;
@@ -147,7 +147,7 @@ public static class HexGraphExtension
                 }
                 else
                 {
-                    return dataRoot[y, x];
+                    return cellStates[y, x];
                 }
             });
         }
@@ -157,7 +157,7 @@ public static class HexGraphExtension
             {
                 // Everything not reached from outside is returned, so the ring cells come back
                 // with the inside ones.
-                if (dataRoot[i, j] == GraphNodeState.Outside) { continue; }
+                if (cellStates[i, j] == GraphNodeState.Outside) { continue; }
                 var point = new PointyHexPoint(j + minPoint.X, i + minPoint.Y);
                 yield return point;
             }

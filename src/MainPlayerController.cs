@@ -104,7 +104,7 @@ public class MainPlayerController : PlayerController {
 		onHomebaseIncrease(this);
 	}
 	private void OnKillsWithinTime() {
-		CustomDebug.Log("OnKillsWithinTime: " + killsWithinTime, null);
+		CustomDebug.Log("OnKillsWithinTime: " + killsWithinTime);
 		onKillsWithinTime(this);
 	}
 	public int killsWithinTime { 
@@ -226,11 +226,11 @@ public class MainPlayerController : PlayerController {
 			powerupCoinMult = 1.5f;
 		}
 
-		var scorePunishment = 5;
-		var percentagePunishment = 2;
+		var coinValue = 5;
+		var killValue = 2;
 		// Coin total = coins*5 + score*mult + kills*2; e.g. 3 coins, score 100, 4 kills at mult
 		// 0.25 gives 15 + 25 + 8 = 48. The score term is truncated toward zero by the int cast.
-		Singleton<GameManager>.Instance.lastCoinsAcquired = (coinsAcquired * scorePunishment) + (int)(score * powerupCoinMult) + (kills * percentagePunishment);
+		Singleton<GameManager>.Instance.lastCoinsAcquired = (coinsAcquired * coinValue) + (int)(score * powerupCoinMult) + (kills * killValue);
 		Singleton<GameManager>.Instance.lastPowerupsAcquired = powerupsAcquired;
 		
 		// Radius is reset to 1 before PostTerminated.
@@ -256,7 +256,7 @@ public class MainPlayerController : PlayerController {
 				&& this.isMainPlayer
 				&& DateTime.Now.IsFutureOf(bgTime.AddSeconds(10))
 			) {
-				CustomDebug.Log("Dying from backgrounding.", null);
+				CustomDebug.Log("Dying from backgrounding.");
 				Kill(PlayerStatusType.Dead_Background);
 			}
 		}
@@ -333,11 +333,11 @@ public class MainPlayerController : PlayerController {
 		// The continue offer is only made when enough blocks are held and the player did not win;
 		// otherwise the game ends as if continue was declined.
 		if (blocks >= GameSettings.minContinueBlocks && status != PlayerStatusType.Won) {
-			CustomDebug.Log("OnTerminatePause", null);
+			CustomDebug.Log("OnTerminatePause");
 			StartCoroutine(TerminatedAnimation(1, ()=>{GameManager.OnTerminatePause();}));
 		}
 		else {
-			CustomDebug.Log("OnTerminateContinue", null);
+			CustomDebug.Log("OnTerminateContinue");
 			StartCoroutine(TerminatedAnimation(1, ()=>{GameManager.OnTerminateContinue(false);}));
 		}
 	}
