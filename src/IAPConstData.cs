@@ -38,10 +38,10 @@ public static class IAPConstData {
 	/// <summary>
 	/// Coin and gem classification comes from the enum name, so any IAPType whose name contains
 	/// "Coins" is counted as coins and everything else as gems. Renaming an enum member would
-	/// change this result. The ternary is redundant, since Contains already returns a bool.
+	/// change this result.
 	/// </summary>
 	public static int GetTotal(IAPType iapType, out bool isCoins) {
-		isCoins = iapType.ToString().Contains("Coins") ? true : false;
+		isCoins = iapType.ToString().Contains("Coins");
 		return data[iapType];
 	}
 

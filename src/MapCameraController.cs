@@ -22,7 +22,7 @@ public class MapCameraController : MonoBehaviour {
 		pos.z = 0f;
 		mapOverlay.position = pos;
 		// World units per texture pixel. An orthographic size of 11 gives 22 / 1024 ≈ 0.0215.
-		float scale = mapCamera.orthographicSize * 2f / (float)resolution;
+		float scale = mapCamera.orthographicSize * 2f / resolution;
 		mapOverlay.localScale = new Vector3(scale, scale, 1f);
 	}
 
@@ -43,7 +43,7 @@ public class MapCameraController : MonoBehaviour {
 		// first.
 		RenderTexture.active = mapCamera.targetTexture;
 		mapTexture = new Texture2D(resolution, resolution, TextureFormat.RGB24, false);
-		mapTexture.ReadPixels(new Rect(0f, 0f, (float)resolution, (float)resolution), 0, 0);
+		mapTexture.ReadPixels(new Rect(0f, 0f, resolution, resolution), 0, 0);
 		mapTexture.Apply();
 		// The camera and overlay are only needed for one snapshot and are switched off afterwards.
 		gameObject.SetActive(false);

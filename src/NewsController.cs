@@ -25,7 +25,7 @@ public class NewsController : MonoBehaviour {
 		if (Singleton<ConfigManager>.Instance.HasNews()) {
 			foreach (ConfigNews item in Singleton<ConfigManager>.Instance.model.news) {
 				// Each entry in the news config becomes one Article prefab loaded from Resources.
-				GameObject article = Instantiate(Resources.Load("Article"), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+				GameObject article = Instantiate(Resources.Load("Article"), Vector3.zero, Quaternion.identity) as GameObject;
 				Article articleData = article.GetComponent<Article>();
 				article.transform.SetParent(articleRoot.transform, false);
 				articleData.date = item.postDate;
@@ -39,7 +39,7 @@ public class NewsController : MonoBehaviour {
 			}
 		} else {
 			// With no news, a single fallback article carries the error message.
-			GameObject article = Instantiate(Resources.Load("Article"), new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+			GameObject article = Instantiate(Resources.Load("Article"), Vector3.zero, Quaternion.identity) as GameObject;
 			Article articleData = article.GetComponent<Article>();
 			article.transform.SetParent(articleRoot.transform, false);
 			articleData.message = "Sorry, unable to load news.";

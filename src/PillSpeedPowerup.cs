@@ -31,12 +31,12 @@ public class PillSpeedPowerup : Pill
             Singleton<GameManager>.Instance.OnPillEnd(this);
         }
 
-        this.pillPoolController.RemovePill(this);
+        pillPoolController.RemovePill(this);
     }
 
     protected override void StartPill()
     {
-        this.pill.SetActive(false);
+        pill.SetActive(false);
 
         player.speedMultiplier = 1.4f;
         player.powerupsAcquired++;
@@ -47,12 +47,12 @@ public class PillSpeedPowerup : Pill
             Singleton<GameManager>.Instance.OnPillStart(this);
         }
 
-        this.StartCoroutine(this.StopPill());
+        StartCoroutine(StopPill());
     }
 
     protected override IEnumerator StopPill()
     {
         yield return new WaitForSeconds(time);
-        this.Terminate();
+        Terminate();
     }
 }

@@ -287,7 +287,7 @@ namespace Gamelogic.Grids.Hexario {
             // splice index. For example, a splice count of 6 with index 2 gives -120 degrees. A
             // splice count of 0 would divide by zero.
             var angle        = -360f / spliceCount * spliceIndex;
-            cellObject.SetAngle((float)angle);
+            cellObject.SetAngle(angle);
             cellObject.gameObject.SetActive(true);
             activeCells.AddKeyValuePair(point, cellObject);
         }
