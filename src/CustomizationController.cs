@@ -300,7 +300,7 @@ public class CustomizationController : MonoBehaviour
 					skins.Add(skin.name, skinItem);
                 }
 
-                newSkin.gameObject.transform.SetParent(skinRoot.transform);
+                newSkin.transform.SetParent(skinRoot.transform);
                 newSkin.transform.localScale = Vector3.one;
 
             }
@@ -376,7 +376,7 @@ public class CustomizationController : MonoBehaviour
                     bases.Add(b.name, baseItem);
                 }
 
-                newBaseGO.gameObject.transform.SetParent(baseRoot.transform);
+                newBaseGO.transform.SetParent(baseRoot.transform);
                 newBaseGO.transform.localScale = Vector3.one;
             }
             else
@@ -450,7 +450,7 @@ public class CustomizationController : MonoBehaviour
                 item.customizationController = this;
                 item.location = location;
 
-                newBlingDefaultGO.gameObject.transform.SetParent(GetBlingRoot(location).transform);
+                newBlingDefaultGO.transform.SetParent(GetBlingRoot(location).transform);
                 newBlingDefaultGO.transform.localScale = Vector3.one;
 
                 defaultBling.Add(location, item);
@@ -476,7 +476,7 @@ public class CustomizationController : MonoBehaviour
                     blingItem.blingBG.color = ColorDataConst.ColorForType(b.colorType);
                     blingItem.customizationController = this;
 
-                    newBlingGO.gameObject.transform.SetParent(GetBlingRoot(location).transform);
+                    newBlingGO.transform.SetParent(GetBlingRoot(location).transform);
                     newBlingGO.transform.localScale = Vector3.one;
 
                     bling[location].Add(b, blingItem);

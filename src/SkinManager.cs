@@ -46,7 +46,7 @@ public class SkinManager : Singleton<SkinManager> {
 	
 	public String GetRandomName() {
 		// May return the default name, since it is also a key.
-		return skins.Keys.RandomOne ().ToString ();
+		return skins.Keys.RandomOne ();
 	}
 	
 }
