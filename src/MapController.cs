@@ -23,8 +23,6 @@ public class MapController : MonoBehaviour
 	readonly Dictionary<PlayerController, Action<int>> killsByOccupation = new Dictionary<PlayerController, Action<int>>();
 	readonly List<PlayerController> _players = new List<PlayerController>();
 
-	const float rowHeight = 0.8660254f;
-
 	public int cellCount { get { return cells.Count; } }
 
 	public IEnumerable<PlayerController> players { get { return _players; } }
@@ -82,7 +80,7 @@ public class MapController : MonoBehaviour
 	/// </summary>
 	public PointyHexPoint GetPoint(Vector3 position)
 	{
-		float fy = position.y / GameSettings.cellSize / rowHeight;
+		float fy = position.y / GameSettings.cellSize / PointyHexPointExtension.rowHeight;
 		float fx = position.x / GameSettings.cellSize - fy * 0.5f;
 		float fz = -fx - fy;
 		int x = (int)Math.Round(fx), y = (int)Math.Round(fy), z = (int)Math.Round(fz);

@@ -3,6 +3,11 @@ using UnityEngine;
 
 public static class PointyHexPointExtension
 {
+	/// <summary>
+	/// Distance between the centres of two neighbouring rows (sqrt(3)/2 of a cell's width).
+	/// </summary>
+	public const float rowHeight = 0.8660254f;
+
 	public static PointyHexPointHolder ToHolder(this PointyHexPoint point)
 	{
 		return new PointyHexPointHolder(point);
@@ -13,6 +18,6 @@ public static class PointyHexPointExtension
 	/// </summary>
 	public static Vector2 Center(this PointyHexPoint point)
 	{
-		return new Vector2(point.X + point.Y * 0.5f, point.Y * 0.8660254f);
+		return new Vector2(point.X + point.Y * 0.5f, point.Y * rowHeight);
 	}
 }
